@@ -12,7 +12,7 @@ public class ChatModule : GameBehaviour, IGameInfoSubscriber
 
 	private UIInput m_input;
 
-	private ScrollableTextPanel _mCurrentScrollableText;
+	private ChatAreaPanel _mCurrentScrollableText;
 
 	private TabContainer m_channels;
 
@@ -127,7 +127,7 @@ public class ChatModule : GameBehaviour, IGameInfoSubscriber
 		GameObject gameObject2 = NGUITools.AddChild(base.gameObject);
 		gameObject2.name = "chatTextArea";
 		// This local shadows the field; the field is assigned from it once it has been set up.
-		ScrollableTextPanel _mCurrentScrollableText = gameObject2.AddComponent<ScrollableTextPanel>();
+		ChatAreaPanel _mCurrentScrollableText = gameObject2.AddComponent<ChatAreaPanel>();
 		_mCurrentScrollableText.panelWidth = 199;
 		_mCurrentScrollableText.panelHeight = 166;
 		_mCurrentScrollableText.relativeOffset = new Vector2(0.037f, 0.015f);

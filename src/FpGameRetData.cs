@@ -4,6 +4,7 @@
 public class FpGameRetData
 {
 	public delegate void OnGameRetDataChanged();
+	public enum BookMakerState_E { Win = 1, DeadHeat = 2, Lost = 3 };
 	
 	public OnGameRetDataChanged onGameRetDataChanged;
 	

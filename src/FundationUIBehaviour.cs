@@ -2,10 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
-using MathUtils;
-using RenderUtils;
-using GuiAssemble;
-using EventDispatchUtils;
 
 public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 {
@@ -402,7 +398,7 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 		
         // The digit count decides how many sprites stay bright. It is kept in m_oldGoldCoinLen, so
         // alphas are only redone when the length changes.
-        int valuestrCount = MathUtils.MathUtils.GetNumDigits((int)handsel);
+        int valuestrCount = MathUtils.GetNumDigits((int)handsel);
 
         //修改变灰变白sprite
 		if(valuestrCount != m_oldGoldCoinLen)
@@ -444,7 +440,7 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
         {
             valuestr = valuestr.Insert(0, "0");
         }
-        int valuestrCount = MathUtils.MathUtils.GetNumDigits((int)coin);
+        int valuestrCount = MathUtils.GetNumDigits((int)coin);
 
         //修改变灰变白sprite
         if (valuestrCount != m_oldGameCoinLen)

@@ -1,5 +1,4 @@
 using System;
-using Leaderboard;
 using UnityEngine;
 
 public class GUIManagerImpl_mono : GUIManagerBase_mono {

@@ -6,6 +6,8 @@ using UnityEngine;
 public static class GlobalFont 
 {
 	static UIFont m_uiFont;
+	public const uint fontColor = 0xFFFFFFFF;
+	public const uint effectColor = 0xFF000000;
 
 	/// <summary>
 	/// Gets or sets the font.

@@ -779,7 +779,7 @@ public class LotteryTicketBehaviour_mono : MonoBehaviour, IGameInfoSubscriber{
 
         // The board is cleared only when the last reward is neither NONE nor SMALL. In other cases
         // this does nothing.
-        if ((m_rewardData.rewardGrade != RewardType.NONE) && (m_rewardData.rewardGrade != RewardType.SMALL))
+        if ((m_rewardData.rewardGrade != RewardType.NOREREWARD) && (m_rewardData.rewardGrade != RewardType.SMALL))
         {
         
         restoreLottetyState();

@@ -21,8 +21,6 @@ public delegate void guiMouseDrag(GameObject target, Vector2 curDelta);
 //! 消息按钮回调函数
 public delegate void MessageButtonClick( MessageBoxButtonMode mode );
 
-public delegate void checkBoxStateChange( UICheckbox checkBox, bool state );
 public delegate void startHandselGame();
-public delegate void windowFadingComplete( bool fadingOut );
 //! 进入森林派对窗口
 public delegate void EnterForestParty();

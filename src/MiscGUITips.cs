@@ -355,7 +355,7 @@ public class MiscGUITips : MonoBehaviour, IResourceLoadSubscriber
         // The normal jackpot type uses a further-left x position. Every other type uses the
         // default position.
         Vector3 pos = new Vector3(-139.9985f, 17.17807f, 2.0f);
-        if (type == Handsel_E.normal_type)
+        if (type == Handsel_E.GoldCoin)
         {
             pos = new Vector3(-291.6306f, 17.17807f, 2.0f);
         }

@@ -77,7 +77,7 @@ public class NGUIComponentFactory
 	/// Keeps the scale the atlas gives the new widget; use the overload with a scale to set it.
 	/// </summary>
 	public static GameObject createSprite<T>(GameObject parent, string name, UIAtlas atlas, string spriteInAtlas,
-		Vector3 position, UIWidget.Pivot pivot = UIWidget.Pivot.Center, bool makePixelPerfect = true) where T : UISprite
+		Vector3 position = default(Vector3), UIWidget.Pivot pivot = UIWidget.Pivot.Center, bool makePixelPerfect = true) where T : UISprite
 	{
 		T sprite = NGUITools.AddWidget<T>(parent);
 		sprite.name = name;

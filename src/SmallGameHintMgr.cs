@@ -149,7 +149,7 @@ public class SmallGameHintMgr : MonoBehaviour
                 // Count hints receive num rather than time.
                 this.m_curHint.OnEnter(num);
             }
-            else if (type == DropItemSubType.DropItemSubType_Coins)
+            else if (type == DropItemSubType.DropItemSubType_GoldCoin)
             {
                 this.m_curHint = this.m_getGoldCoinHint;
                 this.m_curHint.OnEnter(num);
@@ -272,7 +272,7 @@ public class SmallGameHintMgr : MonoBehaviour
 		{
 			this.m_otherHint.OnForceStop();
 		}
-		else if(type == DropItemSubType.DropItemSubType_Coins)
+		else if(type == DropItemSubType.DropItemSubType_GoldCoin)
 		{
 			this.m_otherHint.OnForceStop();
 		}

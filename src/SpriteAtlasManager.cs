@@ -4,6 +4,9 @@ using UnityEngine;
 
 public class SpriteAtlasManager
 {
+    public const int FP_GAME_ATLAS = (int)SpriteAtlasID_E.ForestParty;
+    // Atlas ids of the spriteAtlas config.
+    public enum SpriteAtlasType { E_QC_DraggedGemMovedAnim = 260, E_QC_BagAndButtonImage, E_QC_StartButtonAnim_1, E_QC_StartButtonAnim_2, E_QC_StartButtonAnim_3, E_PublicJackpotNumberImage, E_PublicHappyAnim, E_PublicFallCrystalAnim }
     private Dictionary<int, SpriteAtlasConfigItem> m_configMap;
 
     /// <summary>

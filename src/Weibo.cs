@@ -5,6 +5,8 @@ using System.Text;
 using System.Collections.Generic;
 
 public class Weibo : IGameInfoSubscriber {
+  // Share types set before sharing (Weibo.type); the other callers pass the numbers.
+  public enum Weibo_E { QC_E = 5 };
 
   private static Weibo m_instance;
 

@@ -1,0 +1,70 @@
+using UnityEngine;
+
+/// <summary>
+/// Game-server packets of the frame group (MDM_GF_FRAME): the scene, chat and system messages.
+/// </summary>
+public class SocketFrameProcessor : GameMessageProcessor
+{
+	private const int NAME_LEN = 32;
+
+	public SocketFrameProcessor(GameStatics gameStatics)
+		: base(GlobalFrame.MDM_GF_FRAME, gameStatics)
+	{
+	}
+
+	protected override void init()
+	{
+		m_processTable.Add(GlobalFrame.SUB_GF_SCENE, processScene);
+		m_processTable.Add(GlobalFrame.SUB_GF_USER_CHAT, processUserChat);
+		m_processTable.Add(GlobalFrame.SUB_GF_MESSAGE, processMessage);
+		m_processTable.Add(GlobalFrame.SUB_GF_GIFT, processGift);
+		m_processTable.Add(GlobalFrame.SUB_GF_GLOBAL_CHAT, processGlobalChat);
+	}
+
+	// The scene has come: the local player's chair is told, with its user data (subscribers read the param as tagUserData).
+	private void processScene(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		m_gameStatics.sceneRecieved = true;
+		PlayerInfo local = m_gameStatics.getLocalPlayer();
+		m_gameStatics.invokePlayerInfoSubscribers(m_gameStatics.mechairID, GameInfoChangeTypeCode.InitSceneRecieved,
+			local == null ? null : local.userData);
+	}
+
+	private void processUserChat(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		UserChatMessage message = new UserChatMessage();
+		message.read(pkg.reader);
+		m_gameStatics.invokePlayerInfoSubscribers(m_gameStatics.mechairID, GameInfoChangeTypeCode.ChatMessage, message);
+	}
+
+	// CMD_GF_Message: type, length, then that many bytes of text. Nothing in the game shows it, so it is logged.
+	private void processMessage(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		GlobalFrame.CMD_GF_Message message = new GlobalFrame.CMD_GF_Message();
+		message.wMessageType = pkg.reader.ReadUInt16();
+		message.wMessageLength = pkg.reader.ReadUInt16();
+		message.szContent = MemoryUtil.readString(pkg.reader, System.Math.Min(message.wMessageLength, pkg.remaining));
+		Debug.Log(string.Format("system message (type 0x{0:x}): {1}", message.wMessageType, message.szContent));
+	}
+
+	private void processGift(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		GlobalFrame.CMD_GF_Gift gift = new GlobalFrame.CMD_GF_Gift();
+		gift.dwSendUserID = pkg.reader.ReadUInt32();
+		gift.dwRcvUserID = pkg.reader.ReadUInt32();
+		gift.wGiftID = pkg.reader.ReadUInt16();
+		Debug.Log(string.Format("gift {0} from {1} to {2}", gift.wGiftID, gift.dwSendUserID, gift.dwRcvUserID));
+	}
+
+	// CMD_GF_GlobalChat: type, length, colour, the sender's nickname (NAME_LEN bytes), then length bytes of text.
+	private void processGlobalChat(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		GlobalFrame.CMD_GF_GlobalChat chat = new GlobalFrame.CMD_GF_GlobalChat();
+		chat.wMessageType = pkg.reader.ReadUInt16();
+		chat.wChatLength = pkg.reader.ReadUInt16();
+		chat.crFontColor = pkg.reader.ReadUInt32();
+		chat.szSendUserNickName = MemoryUtil.readString(pkg.reader, NAME_LEN);
+		chat.szChatMessage = MemoryUtil.readString(pkg.reader, System.Math.Min(chat.wChatLength, pkg.remaining));
+		Debug.Log(string.Format("global chat from {0}: {1}", chat.szSendUserNickName, chat.szChatMessage));
+	}
+}

@@ -1,0 +1,5 @@
+// Atlas id by name: the activity atlas (same id as GUIAtlasType_Activity).
+public static class UIAtlasName
+{
+	public const int ACTIVITY = GUIAtlasType.GUIAtlasType_Activity;
+}

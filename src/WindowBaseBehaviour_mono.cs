@@ -1,0 +1,197 @@
+using System.Collections;
+using UnityEngine;
+
+// Base of the game's windows. A window registers itself with the GUI manager under its id, loads the resources that the
+// top-element config lists for it, builds itself (windowResLoadComplete) and then stays hidden (inactive) until shown.
+// show(): active, onWindowShowBefore, onFirstShow the first time, onShow, the fade, onWindowShowAfter.
+// hide(): onWindowHideBefore, onHide, the fade, onWindowHideAfter, inactive.
+// A show or hide asked for before the window is built applies once it is.
+public abstract class WindowBaseBehaviour_mono : GameBehaviour
+{
+	// The theme whose resources the windows load.
+	private const int THEME_ID = 0;
+
+	private ObjectFading m_fading;
+	private bool m_built;
+	private bool m_hide = true;
+	private bool m_firstShow = true;
+
+	protected abstract int windowID { get; }
+
+	protected override void Awake()
+	{
+		base.Awake();
+		if (gameObject.GetComponent<UIAnchor>() == null)
+		{
+			gameObject.AddComponent<UIAnchor>();
+		}
+		m_fading = gameObject.AddComponent<ObjectFading>();
+		m_fading.onShowBefore = fadingShowBefore;
+		m_fading.onShowAfter = fadingShowAfter;
+		m_fading.onHideBefore = fadingHideBefore;
+		m_fading.onHideAfter = fadingHideAfter;
+		GameKernalObjects.guiManager.addWindow(windowID, this);
+
+		ArrayList assets = GameKernalObjects.guiManager.getWindowAssets(windowID, THEME_ID);
+		BatchResourceLoader loader = gameObject.AddComponent<BatchResourceLoader>();
+		loader.resourceManager = GameKernalObjects.resourceManager;
+		loader.startLoad(assets ?? new ArrayList(), new ResSubscriber(this, loader));
+	}
+
+	// Builds the window; it runs on the active window once its resources have loaded, after the subclass's Awake.
+	protected virtual void windowResLoadComplete()
+	{
+	}
+
+	private void resLoaded()
+	{
+		windowResLoadComplete();
+		m_built = true;
+		if (m_hide)
+		{
+			gameObject.SetActive(false);
+		}
+		else
+		{
+			doShow();
+		}
+	}
+
+	public void show()
+	{
+		if (m_hide)
+		{
+			m_hide = false;
+			if (m_built)
+			{
+				doShow();
+			}
+		}
+	}
+
+	public void hide()
+	{
+		if (!m_hide)
+		{
+			m_hide = true;
+			if (m_built)
+			{
+				m_fading.hide();
+			}
+		}
+	}
+
+	public void toggle()
+	{
+		if (m_hide)
+		{
+			show();
+		}
+		else
+		{
+			hide();
+		}
+	}
+
+	public bool isHide()
+	{
+		return m_hide;
+	}
+
+	private void doShow()
+	{
+		gameObject.SetActive(true);
+		m_fading.show();
+	}
+
+	private void fadingShowBefore(ObjectFading fading)
+	{
+		onWindowShowBefore(fading);
+		if (m_firstShow)
+		{
+			m_firstShow = false;
+			onFirstShow();
+		}
+		onShow();
+	}
+
+	private void fadingShowAfter(ObjectFading fading)
+	{
+		onWindowShowAfter(fading);
+	}
+
+	private void fadingHideBefore(ObjectFading fading)
+	{
+		onWindowHideBefore(fading);
+		onHide();
+	}
+
+	private void fadingHideAfter(ObjectFading fading)
+	{
+		onWindowHideAfter(fading);
+		if (m_hide)
+		{
+			gameObject.SetActive(false);
+		}
+	}
+
+	protected virtual void onWindowShowBefore(ObjectFading fading)
+	{
+	}
+
+	protected virtual void onWindowShowAfter(ObjectFading fading)
+	{
+	}
+
+	protected virtual void onWindowHideBefore(ObjectFading fading)
+	{
+	}
+
+	protected virtual void onWindowHideAfter(ObjectFading fading)
+	{
+	}
+
+	protected virtual void onFirstShow()
+	{
+	}
+
+	protected virtual void onShow()
+	{
+	}
+
+	protected virtual void onHide()
+	{
+	}
+
+	private class ResSubscriber : IBatchResourceLoadSubscriber
+	{
+		private WindowBaseBehaviour_mono m_window;
+		private BatchResourceLoader m_loader;
+
+		public ResSubscriber(WindowBaseBehaviour_mono window, BatchResourceLoader loader)
+		{
+			m_window = window;
+			m_loader = loader;
+		}
+
+		public void batchStart()
+		{
+		}
+
+		// The window is then never built.
+		public void batchError(string error)
+		{
+			Debug.LogError("window " + m_window.windowID + " resources: " + error);
+		}
+
+		public void batchComplete()
+		{
+			Object.Destroy(m_loader);
+			// A window destroyed meanwhile is not built.
+			if (m_window != null)
+			{
+				m_window.resLoaded();
+			}
+		}
+	}
+}
