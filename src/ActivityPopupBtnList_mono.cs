@@ -326,7 +326,7 @@ public class ActivityPopupBtnList_mono : MonoBehaviour, IGameInfoSubscriber
                 && GameKernalObjects.s_pullpar.GetCurDropItem() != DropItemSubType.DropItemSubType_AutoAttack_30
                 && GameKernalObjects.s_pullpar.GetCurDropItem() != DropItemSubType.DropItemSubType_SuperCannon
                 && GameKernalObjects.s_pullpar.GetCurDropItem() != DropItemSubType.DropItemSubType_Jackpot
-                && SpecialEnergyManager.instance.GetCurState() == SpecialEnergyManager.EnergyManagerState.eState_None
+                && SpecialEnergyManager.instance.GetCurState() == SpecialEnergyManager.State.CHARGING
                 && Com.IS_INIT_DESKTOP == false
                 && LotteryTicketBehaviour_mono.instance.IsScrapeing == false)
             {

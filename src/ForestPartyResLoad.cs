@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using com.belvaza.evvelor.segamePingBetCode;
 
 /// <summary>
 /// Singleton that lists every resource the scene needs before it can be built; the list must cover

@@ -96,6 +96,7 @@ public class GUIManagerImpl_mono : GUIManagerBase_mono {
 		gameObject.AddComponent<DropCoinHintManager>();
 		gameObject.AddComponent<BossHintManager>();
 		gameObject.AddComponent<DropItemHintMgr>();
+		gameObject.AddComponent<WeaponManager>();
 
 		m_lights = (Light[])(object)UnityEngine.Object.FindSceneObjectsOfType(typeof(Light));
 

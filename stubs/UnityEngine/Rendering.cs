@@ -80,7 +80,10 @@ namespace UnityEngine
 			name = source.name;
 			m_colors = new Dictionary<string, Color>(source.m_colors);
 			m_textures = new Dictionary<string, Texture>(source.m_textures);
+			mainTextureOffset = source.mainTextureOffset;
 		}
+
+		public Vector2 mainTextureOffset { get; set; }
 
 		public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
 		public Texture mainTexture
