@@ -22,8 +22,14 @@ public class SocketFrameProcessor : GameMessageProcessor
 	}
 
 	// The scene has come: the local player's chair is told, with its user data (subscribers read the param as tagUserData).
+	// Its body starts with the room's cell score (int32; no layout for it is named anywhere, this one is chosen here),
+	// which picks the pusher table that PrefabedScene builds.
 	private void processScene(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
 	{
+		if (pkg.remaining >= 4)
+		{
+			m_gameStatics.cellScore = pkg.reader.ReadInt32();
+		}
 		m_gameStatics.sceneRecieved = true;
 		PlayerInfo local = m_gameStatics.getLocalPlayer();
 		m_gameStatics.invokePlayerInfoSubscribers(m_gameStatics.mechairID, GameInfoChangeTypeCode.InitSceneRecieved,

@@ -12,7 +12,22 @@ public class UIAtlas : MonoBehaviour
 		public Rect inner;
 	}
 
-	public Material spriteMaterial;
+	// An atlas loaded without its art has a blank material: a white texture of 256 x 256 (the size the
+	// scratch card measures its cover in). Code that builds an atlas sets its own.
+	Material mMaterial;
+	public Material spriteMaterial
+	{
+		get
+		{
+			if (mMaterial == null)
+			{
+				mMaterial = new Material(Shader.Find("Unlit/Transparent Colored"));
+				mMaterial.mainTexture = new Texture2D(256, 256);
+			}
+			return mMaterial;
+		}
+		set { mMaterial = value; }
+	}
 	public List<Sprite> spriteList = new List<Sprite>();
 	// An atlas loaded without its editor-made content (no sprite listed) answers each name with a
 	// new sprite of unknown size, as the placeholder objects of the engine stand-in do.

@@ -135,7 +135,8 @@ public static class Program
 		}
 	}
 
-	// Each active object's path, with its label's text and its sprite's name, then what the immediate-mode GUI drew last frame.
+	// Each active object's path, with its label's text, its sprite's name, a widget's zero alpha, an image button's normal sprite
+	// and a collider that is off, then what the immediate-mode GUI drew last frame.
 	static void Dump()
 	{
 		StringBuilder sb = new StringBuilder();
@@ -143,12 +144,21 @@ public static class Program
 		// Read through GetComponentsInChildren, which, unlike GetComponent, makes nothing on a placeholder.
 		Dictionary<GameObject, UILabel> labels = new Dictionary<GameObject, UILabel>();
 		Dictionary<GameObject, UISprite> sprites = new Dictionary<GameObject, UISprite>();
+		Dictionary<GameObject, UIWidget> widgets = new Dictionary<GameObject, UIWidget>();
+		Dictionary<GameObject, UIImageButton> buttons = new Dictionary<GameObject, UIImageButton>();
+		Dictionary<GameObject, Collider> colliders = new Dictionary<GameObject, Collider>();
 		foreach (GameObject root in PlayerLoop.RootObjects)
 		{
 			foreach (UILabel l in root.GetComponentsInChildren<UILabel>())
 				labels[l.gameObject] = l;
 			foreach (UISprite s in root.GetComponentsInChildren<UISprite>())
 				sprites[s.gameObject] = s;
+			foreach (UIWidget w in root.GetComponentsInChildren<UIWidget>())
+				widgets[w.gameObject] = w;
+			foreach (UIImageButton b in root.GetComponentsInChildren<UIImageButton>())
+				buttons[b.gameObject] = b;
+			foreach (Collider c in root.GetComponentsInChildren<Collider>())
+				colliders[c.gameObject] = c;
 		}
 		foreach (GameObject go in PlayerLoop.AllObjects)
 		{
@@ -164,6 +174,15 @@ public static class Program
 			UISprite sprite;
 			if (sprites.TryGetValue(go, out sprite))
 				sb.Append(" sprite=").Append(sprite.spriteName);
+			UIWidget widget;
+			if (widgets.TryGetValue(go, out widget) && widget.alpha <= 0f)
+				sb.Append(" alpha=0");
+			UIImageButton button;
+			if (buttons.TryGetValue(go, out button))
+				sb.Append(" button=").Append(button.normalSprite);
+			Collider collider;
+			if (colliders.TryGetValue(go, out collider) && !collider.enabled)
+				sb.Append(" collider=off");
 			sb.AppendLine();
 		}
 		foreach (string text in GUI.drawnThisFrame)

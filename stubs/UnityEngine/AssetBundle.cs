@@ -3,6 +3,7 @@
 // an object asked of a bundle is a blank placeholder; an entry read as text is a TextAsset of its bytes.
 // The main asset is the first entry, typed by its extension (.png/.jpg/.tga: Texture2D, .mat: Material,
 // .ttf: Font, .prefab or none: placeholder GameObject, others: TextAsset); with no entries, a placeholder.
+// A .prefab entry may list the paths of the children the prefab holds, one a line: they are made at load.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -128,6 +129,10 @@ namespace UnityEngine
 				o = data == null ? null : new TextAsset { name = name, m_bytes = data };
 			else
 				o = Blank(name, type ?? typeof(GameObject));
+			if (o is GameObject go && data != null)
+				foreach (string path in Encoding.UTF8.GetString(data).Split('\n'))
+					if (path.Trim().Length > 0)
+						go.transform.Find(path.Trim());
 			if (o != null)
 				m_loaded[key] = o;
 			return o;
