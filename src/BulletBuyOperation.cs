@@ -1,7 +1,7 @@
 using UnityEngine;
 
 // Asks the host to sell the local player bullets. Only the request is sent: the host answers with the new bullet
-// count (PlayerBulletLeftChange) or a refusal (PlayerBulletBuyFailed); nothing is granted here.
+// count (SocketGameProcessor.SUB_S_BULLET_LEFT, raising PlayerBulletLeftChange); nothing is granted here.
 public class BulletBuyOperation
 {
 	// Sub command (under MDM_GF_GAME) of the bullet purchase request; new, no number for it is named in the code

@@ -1,10 +1,66 @@
 /// <summary>
 /// Game-server packets of the game group (MDM_GF_GAME); the features add their handlers here (init or setHandler).
+/// The table's own state comes here too. No numbers or layouts for these answers are named in the code; the ones
+/// below are chosen here, beside the requests (PlayerInfo.SUB_C_USER_SHOOT 1001, BulletBuyOperation.SUB_C_BUY_BULLET 1002).
 /// </summary>
 public class SocketGameProcessor : GameMessageProcessor
 {
+	// u16 chair, i32 bullets left (the answer to a purchase, and the count after the host has settled the shots).
+	public const ushort SUB_S_BULLET_LEFT = 1020;
+	// u64: the room's handsel (jackpot) total.
+	public const ushort SUB_S_HANDSEL = 1022;
+	// u16 chair, i32 game heat (the special energy; 1000 is a full bar).
+	public const ushort SUB_S_GAME_HEAT = 1023;
+	// u16 chair, i32 bullet type: the last shot a table mate fired.
+	public const ushort SUB_S_LAST_BULLET = 1024;
+
 	public SocketGameProcessor(GameStatics gameStatics)
 		: base(GlobalFrame.MDM_GF_GAME, gameStatics)
 	{
+	}
+
+	protected override void init()
+	{
+		m_processTable.Add(SUB_S_BULLET_LEFT, processBulletLeft);
+		m_processTable.Add(SUB_S_HANDSEL, processHandsel);
+		m_processTable.Add(SUB_S_GAME_HEAT, processGameHeat);
+		m_processTable.Add(SUB_S_LAST_BULLET, processLastBullet);
+	}
+
+	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		ushort chair = pkg.reader.ReadUInt16();
+		int bullets = pkg.reader.ReadInt32();
+		PlayerInfo player = m_gameStatics.getPlayerInfo(chair);
+		if (player != null)
+		{
+			player.bulletLeft = bullets;
+		}
+		m_gameStatics.invokePlayerInfoSubscribers(chair, GameInfoChangeTypeCode.PlayerBulletLeftChange, bullets);
+	}
+
+	private void processHandsel(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		m_gameStatics.handsel = pkg.reader.ReadUInt64();
+		m_gameStatics.invokePlayerInfoSubscribers(m_gameStatics.mechairID, GameInfoChangeTypeCode.HandselChanged, m_gameStatics.handsel);
+	}
+
+	private void processGameHeat(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		ushort chair = pkg.reader.ReadUInt16();
+		int heat = pkg.reader.ReadInt32();
+		PlayerInfo player = m_gameStatics.getPlayerInfo(chair);
+		if (player != null)
+		{
+			player.gameHeat = heat;
+		}
+		m_gameStatics.invokePlayerInfoSubscribers(chair, GameInfoChangeTypeCode.GameHeatChanged, heat);
+	}
+
+	private void processLastBullet(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		ushort chair = pkg.reader.ReadUInt16();
+		int bullet = pkg.reader.ReadInt32();
+		m_gameStatics.invokePlayerInfoSubscribers(chair, GameInfoChangeTypeCode.LastSyncBullet, bullet);
 	}
 }

@@ -3,7 +3,9 @@
 // an object asked of a bundle is a blank placeholder; an entry read as text is a TextAsset of its bytes.
 // The main asset is the first entry, typed by its extension (.png/.jpg/.tga: Texture2D, .mat: Material,
 // .ttf: Font, .prefab or none: placeholder GameObject, others: TextAsset); with no entries, a placeholder.
-// A .prefab entry may list the paths of the children the prefab holds, one a line: they are made at load.
+// A .prefab entry may list the paths of the children the prefab holds, one a line: they are made at load. After a path,
+// "|Type.member=value" sets what the editor set on a component of that object: a text, a number, or "@file.bundle" for
+// the component of that type on the main asset of a bundle under StreamingAssets (an atlas a sprite draws from).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -130,12 +132,49 @@ namespace UnityEngine
 			else
 				o = Blank(name, type ?? typeof(GameObject));
 			if (o is GameObject go && data != null)
-				foreach (string path in Encoding.UTF8.GetString(data).Split('\n'))
-					if (path.Trim().Length > 0)
-						go.transform.Find(path.Trim());
+				foreach (string line in Encoding.UTF8.GetString(data).Split('\n'))
+				{
+					string[] parts = line.Trim().Split('|');
+					if (parts[0].Length == 0)
+						continue;
+					Transform child = go.transform.Find(parts[0]);
+					for (int i = 1; i < parts.Length; i++)
+						SetMember(child.gameObject, parts[i]);
+				}
 			if (o != null)
 				m_loaded[key] = o;
 			return o;
+		}
+
+		// "Type.member=value" on the component of that type (made if missing).
+		static void SetMember(GameObject go, string assignment)
+		{
+			int dot = assignment.IndexOf('.'), eq = assignment.IndexOf('=');
+			string typeName = assignment.Substring(0, dot), member = assignment.Substring(dot + 1, eq - dot - 1), value = assignment.Substring(eq + 1);
+			Type type = null;
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+				type = type ?? a.GetType(typeName);
+			Component c = type == null ? null : go.GetComponent(type);
+			PropertyInfo prop = type == null ? null : type.GetProperty(member);
+			FieldInfo field = type == null ? null : type.GetField(member);
+			Type valueType = prop != null ? prop.PropertyType : field != null ? field.FieldType : null;
+			if (c == null || valueType == null)
+			{
+				Debug.LogError("prefab " + go.name + ": cannot set " + assignment);
+				return;
+			}
+			object v;
+			if (value.StartsWith("@"))
+			{
+				AssetBundle bundle = CreateFromFile(Application.streamingAssetsPath + "/" + value.Substring(1));
+				v = bundle == null ? null : ((GameObject)bundle.mainAsset).GetComponent(valueType);
+			}
+			else
+				v = Convert.ChangeType(value, valueType, System.Globalization.CultureInfo.InvariantCulture);
+			if (prop != null)
+				prop.SetValue(c, v);
+			else
+				field.SetValue(c, v);
 		}
 
 		public void Unload(bool unloadAllLoadedObjects)

@@ -1,0 +1,84 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// The main window under the host (GameRun): the HUD from the host's messages and the toolbar's buttons.
+public class MainWindowTests
+{
+	static string Line(string dump, string pathEnd)
+	{
+		return dump.Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.StartsWith("/") && (l + " ").Contains(pathEnd + " ")) ?? "";
+	}
+
+	[Fact]
+	public void HudFollowsTheHostsMessages()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			// The local player's coming asks for the Alipay sign info.
+			Assert.Contains("recv 99 1", game.Sent());
+			string dump = game.Do("send 3 3 u32:7001 u32:0 i32:520000 i32:35 f64:2", "send 3 9 u16:2 u16:0 u32:450",
+				"send 1 2 u16:100 u16:1022 u64:123456", "send 1 2 u16:100 u16:1020 u16:2 i32:300",
+				"send 3 1 u32:7002 u16:0 u16:1 str32:p7002 str32:小红 i32:1000 i32:1 f64:0",
+				"send 1 2 u16:100 u16:1020 u16:0 i32:77", "frames 50");
+			Assert.Contains("label=\"[ECDF90]+20000\"", Line(dump, "/localPlayerInfo/AddGoldCoin"));
+			Assert.Contains("label=\"3\"", Line(dump, "/localPlayerInfo/playerLevel"));
+			// Digit sprite 0 is the ones digit.
+			Assert.Contains("sprite=handsel (6)", Line(dump, "/handsel/handsel (0)"));
+			Assert.Contains("sprite=handsel (1)", Line(dump, "/handsel/handsel (5)"));
+			Assert.Contains("sprite=gameCoin (3)", Line(dump, "/gameCoin/gameCoin (2)"));
+			Assert.Contains("label=\"小红\"", Line(dump, "/tablePlayerPanelWrapper_0/content/lbName"));
+			Assert.Contains("label=\"77\"", Line(dump, "/tablePlayerPanelWrapper_0/content/lbBullet"));
+
+			dump = game.Do("send 3 2 u32:7002 u16:0 u8:0", "frames 30");
+			Assert.Equal("", Line(dump, "/tablePlayerPanelWrapper_0/content/lbName"));
+		}
+	}
+
+	[Fact]
+	public void ToolbarButtonsOpenTheirWindows()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			Assert.Contains("label=\"100代币\"", game.Do("click Image Button (buy coin)", "frames 10"));
+			Assert.Contains("/CornucopiaWindow/syntheBtn", game.Do("click Image Button (compose)", "frames 10"));
+			Assert.Contains("/OptionsWindow/title label=\"游戏设置\"", game.Do("click Image Button (setting)", "frames 10"));
+			Assert.Contains("/HelpWindow/lbPage label=\"1/4\"", game.Do("click Image Button (help)", "frames 10"));
+			Assert.Contains("/RankingFunction/lbLoading", game.Do("click Image Button (Ranking)", "frames 10"));
+			Assert.Contains("OpenURL: http://", game.Do("click Image Button (rankings)", "frames 2"));
+			Assert.Contains("/quickLevelUpWindow/viewTwo/giftPrice", game.Do("click Image Button (recharge)", "frames 10"));
+		}
+	}
+
+	[Fact]
+	public void BalanceAsksTheHostThenShowsTheResultUntilClosed()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			game.Do("click Image Button (balance)", "frames 2", "click Image Button (balance)", "frames 2");
+			Assert.Single(game.received, p => p.mainCmd == 100 && p.subCmd == 1067);
+			string dump = game.Do("send 1 2 u16:100 u16:1068 i32:300 i32:600000", "frames 30");
+			Assert.Contains("label=\"结算代币: 300 枚\"", Line(dump, "/lbBullet"));
+			dump = game.Do("click confirmBtn", "frames 30");
+			Assert.Equal("", Line(dump, "/lbBullet"));
+		}
+	}
+
+	[Fact]
+	public void ChatSendsATypedLineAndShowsTheHostsChat()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			// The chat button blinks for 15 s after the start, taking clicks only every other half second.
+			game.Do("frames 460", "click Image Button (chat)", "frames 5", "type 你好", "frames 1", "key Return", "frames 3");
+			IPCPackageReader chat = game.received.Single(p => p.mainCmd == 100 && p.subCmd == 1012);
+			Assert.Contains("c4e3bac3", HostCommands.Format(chat));
+			string dump = game.Do("send 1 2 u16:101 u16:200 i32:0 str32:小红 str256:大家好", "frames 5");
+			Assert.Contains("大家好", Line(dump, "/chatTextArea/lbChatArea"));
+		}
+	}
+}
