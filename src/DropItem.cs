@@ -104,8 +104,8 @@ public class DropItem
 	}
 
 	// The drop takes effect on the table and shows on the HUD. The host keeps the player's totals: nothing is credited here.
-	// The weapons show their own hints. The double and auto attacks are the normal weapon's (SetDoubleAttack, StartAutoRun),
-	// which WeaponManager gives no way to reach: they do nothing here yet.
+	// The weapons show their own hints. The double and auto attacks are the normal weapon's (SetDoubleAttack for the
+	// seconds named, StartAutoRun for the shots named).
 	public void takeEffect()
 	{
 		SmallGameHintMgr hints = GameKernalObjects.s_smallGameHintsMgr;
@@ -128,6 +128,24 @@ public class DropItem
 				break;
 			case DropItemSubType.DropItemSubType_SuperCannon:
 				WeaponManager.ChangeWeapon(Weapon_E.SUPER_CANNON);
+				break;
+			case DropItemSubType.DropItemSubType_DoubleAttack_5:
+			case DropItemSubType.DropItemSubType_DoubleAttack_10:
+			case DropItemSubType.DropItemSubType_AutoAttack_10:
+			case DropItemSubType.DropItemSubType_AutoAttack_30:
+				NormalWeapon normal = WeaponManager.GetNormalWeapon();
+				if (normal == null)
+				{
+					break;
+				}
+				if (subType == DropItemSubType.DropItemSubType_DoubleAttack_5 || subType == DropItemSubType.DropItemSubType_DoubleAttack_10)
+				{
+					normal.SetDoubleAttack(subType == DropItemSubType.DropItemSubType_DoubleAttack_5 ? 5f : 10f);
+				}
+				else
+				{
+					normal.StartAutoRun(subType == DropItemSubType.DropItemSubType_AutoAttack_10 ? 10 : 30);
+				}
 				break;
 			case DropItemSubType.DropItemSubType_GoldCoin:
 			case DropItemSubType.DropItemSubType_Crystal:

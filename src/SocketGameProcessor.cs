@@ -13,6 +13,9 @@ public class SocketGameProcessor : GameMessageProcessor
 	public const ushort SUB_S_GAME_HEAT = 1023;
 	// u16 chair, i32 bullet type: the last shot a table mate fired.
 	public const ushort SUB_S_LAST_BULLET = 1024;
+	// u8 count, then per drop: u8 pullpar ring (1 = outer), i32 DropItemSubType, u32 count, u8 to the table (0/1),
+	// u32 client item id: what the pullpar gives (the fields of the debug window's drop simulator).
+	public const ushort SUB_S_PULLPAR_DROPS = 1025;
 
 	public SocketGameProcessor(GameStatics gameStatics)
 		: base(GlobalFrame.MDM_GF_GAME, gameStatics)
@@ -25,6 +28,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_HANDSEL, processHandsel);
 		m_processTable.Add(SUB_S_GAME_HEAT, processGameHeat);
 		m_processTable.Add(SUB_S_LAST_BULLET, processLastBullet);
+		m_processTable.Add(SUB_S_PULLPAR_DROPS, processPullparDrops);
 	}
 
 	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
@@ -62,5 +66,26 @@ public class SocketGameProcessor : GameMessageProcessor
 		ushort chair = pkg.reader.ReadUInt16();
 		int bullet = pkg.reader.ReadInt32();
 		m_gameStatics.invokePlayerInfoSubscribers(chair, GameInfoChangeTypeCode.LastSyncBullet, bullet);
+	}
+
+	private void processPullparDrops(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		System.IO.BinaryReader r = pkg.reader;
+		int count = r.ReadByte();
+		System.Collections.Generic.List<PullparDropItem> drops = new System.Collections.Generic.List<PullparDropItem>();
+		for (int i = 0; i < count; i++)
+		{
+			int layer = r.ReadByte();
+			DropItemSubType subType = (DropItemSubType)r.ReadInt32();
+			uint itemCount = r.ReadUInt32();
+			bool toTable = r.ReadByte() != 0;
+			PullparDropItem item = new PullparDropItem(layer, DropItemSource.DropItemSource_Pullpar, subType, 0, itemCount, toTable);
+			item.clientItemId = r.ReadUInt32();
+			drops.Add(item);
+		}
+		if (GameKernalObjects.s_pullpar != null)
+		{
+			GameKernalObjects.s_pullpar.StartPullpar(drops);
+		}
 	}
 }

@@ -78,6 +78,16 @@ public class WeaponManager : MonoBehaviour
 		return s_instance.m_current.GetWeaponType();
 	}
 
+	// The normal weapon, which carries the double and auto attacks; null until the weapons are built.
+	public static NormalWeapon GetNormalWeapon()
+	{
+		if (s_instance == null || s_instance.m_weapons == null)
+		{
+			return null;
+		}
+		return (NormalWeapon)s_instance.m_weapons[(int)Weapon_E.NORMAL_WEAPON];
+	}
+
 	// The current weapon leaves and the new one enters; a change to the weapon already in use is ignored.
 	public static void ChangeWeapon(Weapon_E type)
 	{

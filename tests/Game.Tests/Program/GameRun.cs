@@ -93,6 +93,11 @@ public sealed class GameRun : IDisposable
 		return sb.ToString();
 	}
 
+	public bool Exited
+	{
+		get { return m_player.WaitForExit(3000); }
+	}
+
 	// What the game has sent so far, as the host prints it.
 	public string Sent()
 	{

@@ -1,0 +1,86 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// Shooting, buying bullets, the pullpar's drops and the idle quit, under the host (GameRun).
+public class GameplayTests
+{
+	static int Shots(GameRun game)
+	{
+		game.Sent();
+		return game.received.Count(p => p.mainCmd == 100 && p.subCmd == 1001);
+	}
+
+	const string Bullets300 = "send 1 2 u16:100 u16:1020 u16:2 i32:300";
+
+	[Fact]
+	public void SpaceAndTheMouseFireAndTheShotsReachTheHost()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			game.Do(Bullets300, "frames 50", "key Space", "frames 5");
+			Assert.Equal(1, Shots(game));
+			Assert.Contains("/bulletContainer/pfCoin(Clone)", game.Do("frames 1"));
+			game.Do("mouse 500 300 down", "frames 10", "mouse 500 300 up", "frames 3");
+			Assert.True(Shots(game) > 1);
+		}
+	}
+
+	[Fact]
+	public void OutOfBulletsOpensTheBuyWindowWhosePurchaseGoesToTheHost()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			Assert.Contains("/BuyBulletWindow/btnBuy100", game.Do("key Space", "frames 10"));
+			game.Do("click btnBuy100", "frames 5");
+			// 100 bullets, paid in gold (price type 0).
+			Assert.Contains("recv 100 1002 6400000000000000", game.Sent());
+			string dump = game.Do("send 1 2 u16:100 u16:1020 u16:2 i32:100", "frames 50");
+			Assert.Contains("sprite=gameCoin (1)", dump.Split('\n').First(l => l.Contains("/gameCoin/gameCoin (2)")));
+			game.Do("key Space", "frames 5");
+			Assert.Equal(1, Shots(game));
+		}
+	}
+
+	[Fact]
+	public void SuperCannonTakesOverAndHandsBack()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			string dump = game.Do(Bullets300, "frames 50", "send 1 2 u16:100 u16:1025 u8:1 u8:1 i32:9 u32:1 u8:0 u32:0", "frames 160");
+			Assert.Contains("/pfSuperCannon(Clone)", dump);
+			Assert.DoesNotContain("/bulletContainer/bulletLanucher", dump);
+			dump = game.Do("key Space", "frames 360");
+			Assert.DoesNotContain("/pfSuperCannon(Clone)", dump);
+			Assert.Contains("/bulletContainer/bulletLanucher", dump);
+		}
+	}
+
+	[Fact]
+	public void AutoAttackFiresByItself()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			string dump = game.Do(Bullets300, "frames 50", "send 1 2 u16:100 u16:1025 u8:1 u8:1 i32:12 u32:1 u8:0 u32:0", "frames 160");
+			Assert.Contains("/autoAttackPanel/get_auto attack", dump);
+			game.Do("frames 120");
+			Assert.True(Shots(game) >= 3);
+		}
+	}
+
+	[Fact]
+	public void IdleFor120SecondsThenTheCountdownQuits()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			Assert.Contains("exitTipPlane(Plane)", game.Do("frames 3700"));
+			game.Do("frames 950");
+			Assert.True(game.Exited);
+		}
+	}
+}
