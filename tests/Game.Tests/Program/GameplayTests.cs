@@ -73,6 +73,20 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void PullparDropHintsShowOneAtATime()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			// 500 gold coins, then the barrier up.
+			string dump = game.Do("send 1 2 u16:100 u16:1025 u8:2 u8:1 i32:0 u32:500 u8:0 u32:0 u8:1 i32:6 u32:1 u8:0 u32:0", "frames 160");
+			Assert.Contains("/centerPanel/GoldCoin/num2 sprite=pd5", dump);
+			Assert.DoesNotContain("/BarrierUpPanel", dump);
+			Assert.Contains("/hintPanel/BarrierUpPanel/tailgateUp", game.Do("frames 220"));
+		}
+	}
+
+	[Fact]
 	public void IdleFor120SecondsThenTheCountdownQuits()
 	{
 		using (GameRun game = new GameRun())
