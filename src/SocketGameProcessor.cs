@@ -16,6 +16,8 @@ public class SocketGameProcessor : GameMessageProcessor
 	// u8 count, then per drop: u8 pullpar ring (1 = outer), i32 DropItemSubType, u32 count, u8 to the table (0/1),
 	// u32 client item id: what the pullpar gives (the fields of the debug window's drop simulator).
 	public const ushort SUB_S_PULLPAR_DROPS = 1025;
+	// u8 BossHintManager.BossHint_E (appear, intro, leave, die), i32 MonsterType: a boss's state, for its banner.
+	public const ushort SUB_S_BOSS_STATE = 1026;
 
 	public SocketGameProcessor(GameStatics gameStatics)
 		: base(GlobalFrame.MDM_GF_GAME, gameStatics)
@@ -29,6 +31,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_GAME_HEAT, processGameHeat);
 		m_processTable.Add(SUB_S_LAST_BULLET, processLastBullet);
 		m_processTable.Add(SUB_S_PULLPAR_DROPS, processPullparDrops);
+		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
 	}
 
 	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
@@ -86,6 +89,16 @@ public class SocketGameProcessor : GameMessageProcessor
 		if (GameKernalObjects.s_pullpar != null)
 		{
 			GameKernalObjects.s_pullpar.StartPullpar(drops);
+		}
+	}
+
+	private void processBossState(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		BossHintManager.BossHint_E state = (BossHintManager.BossHint_E)pkg.reader.ReadByte();
+		MonsterType type = (MonsterType)pkg.reader.ReadInt32();
+		if (GameKernalObjects.s_bossHintMgr != null)
+		{
+			GameKernalObjects.s_bossHintMgr.BossHint(state, type);
 		}
 	}
 }

@@ -87,6 +87,20 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void BossBannersFollowTheBossState()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			// States: 0 appear, 1 intro, 3 die; 101 is the big lion.
+			Assert.Contains("/bossAppDis/BgBossCome sprite=boss come in", game.Do("send 1 2 u16:100 u16:1026 u8:0 i32:101", "frames 30"));
+			Assert.Contains("/bossIntro/lionboss sprite=lionboss", game.Do("send 1 2 u16:100 u16:1026 u8:1 i32:101", "frames 30"));
+			Assert.Contains("/bossDie/lion sprite=beat lionboss", game.Do("send 1 2 u16:100 u16:1026 u8:3 i32:101", "frames 30"));
+			Assert.DoesNotContain("/bossHintPanel/boss", game.Do("frames 200"));
+		}
+	}
+
+	[Fact]
 	public void IdleFor120SecondsThenTheCountdownQuits()
 	{
 		using (GameRun game = new GameRun())
