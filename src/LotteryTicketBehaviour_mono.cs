@@ -1182,7 +1182,7 @@ public class LotteryTicketBehaviour_mono : MonoBehaviour, IGameInfoSubscriber{
                 {
                     UnityUtils.SetImageButtonInvalid(m_scrapeOneButton.GetComponent<UIImageButton>(), "btnone3");
                     UnityUtils.SetImageButtonInvalid(m_scrapeTenButton.GetComponent<UIImageButton>(), "btnten3");
-                    UnityUtils.SetImageButtonInvalid(m_scrapeHundredButton.GetComponent<UIImageButton>(), "btnten4");
+                    UnityUtils.SetImageButtonInvalid(m_scrapeHundredButton.GetComponent<UIImageButton>(), "btnHundred4");
                     m_scrapeFree.GetComponent<BoxCollider>().enabled = false;
                     break;
                 }

@@ -101,6 +101,7 @@ public class LotteryTicketGuide : MonoBehaviour,IGameInfoSubscriber
 	private void createLock()
 	{
 		m_shade = NGUIComponentFactory.createSprite<UISprite>(m_lotteryGuideTopPlane,"shade",m_lotteryGuideAtlas,"shade",new Vector3(193.0f,155.0f,1.0f),new Vector3(0.0f,0.0f,0.0f),UIWidget.Pivot.Center,false).AddComponent<BoxCollider>();
+		m_shade.gameObject.AddComponent<ButtonBaseBehaviour_mono>().clickHander = delegate(GameObject target) { createKey(); };
 		m_openLockAni = NGUIComponentFactory.createSpriteAni(m_lotteryGuideTopPlane,"lockAni1",new Vector3(210.0f,178.0f,1.0f),new Vector3(0.0f,-12.0f,-1.0f),m_openLockGuideAni,0,false,UIWidget.Pivot.Center,true,UISpriteAnimation.AniMode.Sequence);
 	}
 	

@@ -32,6 +32,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_LAST_BULLET, processLastBullet);
 		m_processTable.Add(SUB_S_PULLPAR_DROPS, processPullparDrops);
 		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
+		LotteryServerPackets.register(this);
 	}
 
 	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)

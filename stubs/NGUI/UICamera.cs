@@ -86,4 +86,19 @@ public class UICamera : MonoBehaviour
 		currentTouchID = -1;
 		return true;
 	}
+
+	// A left-button drag on go: pressed, moved by delta, released (no click). False if go takes no events.
+	public static bool Drag(GameObject go, Vector2 delta)
+	{
+		if (!IsClickable(go))
+			return false;
+		Hover(go);
+		currentTouchID = -1;
+		Notify(go, "OnPress", true);
+		selectedObject = go;
+		Notify(go, "OnDrag", delta);
+		Notify(go, "OnPress", false);
+		currentTouchID = -1;
+		return true;
+	}
 }

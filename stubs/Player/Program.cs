@@ -1,5 +1,5 @@
 // Stand-in for the Unity player executable: builds the first scene (PlayerScene), runs frames at 30 a second and applies
-// typed lines from standard input at the start of the next frame. --fast (or PLAYER_FAST=1): no sleeping; frames run only
+// typed lines from standard input at the start of the next frame (see README: click, drag, hover, key, type, gui, mouse, frames, dump, quit). --fast (or PLAYER_FAST=1): no sleeping; frames run only
 // while lines or "frames <n>" ask for them, and the end of input quits. All arguments also reach the game.
 using System;
 using System.Collections.Concurrent;
@@ -91,6 +91,16 @@ public static class Program
 				if (go == null)
 					Console.WriteLine("player: no active object " + arg);
 				else if (!(cmd == "click" ? UICamera.Click(go) : UICamera.Hover(go)))
+					Console.WriteLine("player: " + arg + " takes no pointer events");
+				break;
+			case "drag":
+				int at = arg.LastIndexOf(' '), at2 = at > 0 ? arg.LastIndexOf(' ', at - 1) : -1;
+				float dx, dy;
+				GameObject dragged = at2 > 0 ? GameObject.Find(arg.Substring(0, at2)) : null;
+				if (dragged == null || !float.TryParse(arg.Substring(at2 + 1, at - at2 - 1), NumberStyles.Float, CultureInfo.InvariantCulture, out dx)
+					|| !float.TryParse(arg.Substring(at + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out dy))
+					Console.WriteLine("player: drag <name or path> <dx> <dy>");
+				else if (!UICamera.Drag(dragged, new Vector2(dx, dy)))
 					Console.WriteLine("player: " + arg + " takes no pointer events");
 				break;
 			case "key":

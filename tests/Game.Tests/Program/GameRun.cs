@@ -18,7 +18,8 @@ public sealed class GameRun : IDisposable
 	readonly BlockingCollection<string> m_output = new BlockingCollection<string>();
 	readonly string m_toGameFile;
 
-	public GameRun()
+	// wwwMap: the engine stand-in's UNITY_WWW_MAP for the Player (a host the code names, pointed at this machine).
+	public GameRun(string wwwMap = null)
 	{
 		string tag = "GameTest_" + Guid.NewGuid().ToString("N").Substring(0, 8);
 		host = new HostSide(tag + "_ToHost", tag + "_ToGame", GameConnectionBase.DEFAULT_MAPPING_SIZE, tag + "_Alive");
@@ -33,6 +34,8 @@ public sealed class GameRun : IDisposable
 		foreach (string a in host.gameArguments)
 			psi.ArgumentList.Add(a);
 		psi.Environment["PLAYER_FAST"] = "1";
+		if (wwwMap != null)
+			psi.Environment["UNITY_WWW_MAP"] = wwwMap;
 		m_player = Process.Start(psi);
 		m_player.OutputDataReceived += (s, e) =>
 		{
