@@ -42,16 +42,17 @@ public class ColloctFlowerData {
 		GameKernalObjects.remoteConnection.sendRemotePackage(writter);
 	}
 	//收到之后
+	// The packet: the task flowers, the album, the medal (u8), the two tasks, then the rank and its rise (u16 each).
 	public void initColloctFlower(IPCPackageReader pkg) {
-		readTeskFlower();      
-		readFlowerAchData();
+		BinaryReader br = pkg.reader;
+		readTeskFlower(br);      
+		readFlowerAchData(br);
 		Medal medal = new Medal();
-		// Rank, medal and flowers are random values here; the packet passed in is never read.
-		medal.key = UnityEngine.Random.Range(0, 4);
+		medal.key = br.ReadByte();
 		m_medalList.Add(medal);
-		readFlowerTesk();
-		m_curRank = UnityEngine.Random.Range(1, 100);
-		m_raiseRank = UnityEngine.Random.Range(1, 100);
+		readFlowerTesk(br);
+		m_curRank = br.ReadUInt16();
+		m_raiseRank = br.ReadUInt16();
 		ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
 		ColloctFlowerTeskDetail_mono.Instance.appearLabelGroup();
 	}
@@ -292,7 +293,8 @@ public class ColloctFlowerData {
 	}
 	//特殊花 具体的花的结构 序号，名字，点赞数,是否拥有，花的颜色
 	//心中的花
-	public void readFlowerAchData() {
+	// Per flower, keys 101 to 124: u8 owned (1), u16 count.
+	public void readFlowerAchData(BinaryReader br) {
 		m_flowerAchDic.Clear();
 		// Indices 0 to 23 map to flower keys 101 to 124. The page code depends on these indices
 		// being contiguous from 0.
@@ -300,29 +302,22 @@ public class ColloctFlowerData {
 			FlowerAchData flower = new FlowerAchData();
 			flower.key = 101 + i;
 			flower.flowerAttribute = colloctFlowerString.instance.getFlowerAttribute(flower.key);
-			flower.isOwn = (UnityEngine.Random.Range(0, 2) == 1) ? true : false;
-			flower.getFlowerNum = UnityEngine.Random.Range(0, 150);
+			flower.isOwn = (br.ReadByte() == 1) ? true : false;
+			flower.getFlowerNum = br.ReadUInt16();
 			getFlowerColor(flower);
 			m_flowerAchDic.Add(i, flower);
 		}
 	}
-	//特殊花,花的序号，得到的数量，所属组 测试套件
-	public void readTeskFlower() {
-		int[] flowerKey = new int[]{101, 102, 103, 104};
-		int[] flowerNum = new int[]{8, 20, 1, 6};
-		int[] key = new int[]{65, 66};
+	//特殊花,花的序号，得到的数量，所属组
+	// u8 count, then per flower: u16 key, u16 count needed, u8 task (1 'A', else 'B').
+	public void readTeskFlower(BinaryReader br) {
+		m_teskFlower.Clear();
 		TeskFlowerData flowerData = null;
-		for(int i = 0; i < 4; ++i) {
+		for(int i = br.ReadByte(); i > 0; --i) {
 			flowerData = new TeskFlowerData();
-			flowerData.flowerKey = flowerKey[i];
-			flowerData.getNum = flowerNum[i];
-			flowerData.teskKey = 'A';
-			
-			// The first two flowers go to task 'A' and the last two to 'B'. The list is appended,
-			// not cleared, so every init call adds four more.
-			if(i >= 2) {
-				flowerData.teskKey = 'B';
-			}
+			flowerData.flowerKey = br.ReadUInt16();
+			flowerData.getNum = br.ReadUInt16();
+			flowerData.teskKey = br.ReadByte() == 1 ? 'A' : 'B';
 			
 			flowerData.flowerAttribute = colloctFlowerString.instance.getFlowerAttribute(flowerData.flowerKey);
 			
@@ -330,16 +325,16 @@ public class ColloctFlowerData {
 		}
 	}
 	//收花任务 描述，需要的量，当前的量
-	//测试套件
-	public void readFlowerTesk() {
+	// Tasks 'A' and 'B': u8 amount needed, u8 progress.
+	public void readFlowerTesk(BinaryReader br) {
+		m_flowerTesk.Clear();
 		char[] key = new char[]{'A' , 'B'};
 		for(int i = 0; i < 2; ++i) {
 			FlowerTesk flowerTesk = new FlowerTesk();
-			int last = UnityEngine.Random.Range(0, 50);
 			flowerTesk.key = key[i];
 			flowerTesk.describe = colloctFlowerString.instance.getFlowerTeskDescribe(key[i]);
-			flowerTesk.toplimit = UnityEngine.Random.Range(0, 50);
-			flowerTesk.progress = last;
+			flowerTesk.toplimit = br.ReadByte();
+			flowerTesk.progress = br.ReadByte();
 			m_flowerTesk.Add(flowerTesk);
 		}
 	}

@@ -116,11 +116,13 @@ public class ColloctFlowerReward_mono : MonoBehaviour
 
         if (rewardID >= (int)colloctFlowerEnum.ENGLAND_STAMP && rewardID <= (int)colloctFlowerEnum.CUBA_STAMP)
         {
-            val = string.Format("[ff00ff]获得 " + colloctFlowerString.instance.getFlowerName(rewardID) + " 印花:{0}个", getNums);
-            ColloctFlowerData.instance.changFlowerAchData(rewardID, getNums);
+            // A stamp comes as 10000 + the flower's key (101 to 124).
+            int flowerID = rewardID - 10000;
+            val = string.Format("[ff00ff]获得 " + colloctFlowerString.instance.getFlowerName(flowerID) + " 印花:{0}个", getNums);
+            ColloctFlowerData.instance.changFlowerAchData(flowerID, getNums);
 
             //播放印花动画
-            playStampAni(rewardID);
+            playStampAni(flowerID);
         }
         else
         {

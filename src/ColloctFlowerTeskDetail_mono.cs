@@ -147,7 +147,7 @@ public class ColloctFlowerTeskDetail_mono : MonoBehaviour
 
     public void appearLabelGroup()
     {
-        m_playerName.text = "TTTTTTTT";
+        m_playerName.text = GameStatics.instance.getLocalPlayer().userData.szNickName;
         string dataTime = System.DateTime.Now.ToString("yyyy-MM-dd");
         m_curDataTime.text = dataTime;
         m_totalValue.text = ColloctFlowerData.instance.getTeskFlowerTotalValue().ToString();

@@ -133,6 +133,7 @@ public class GUIManagerImpl_mono : GUIManagerBase_mono {
 
         m_quickColWindow = gameObject.AddComponent<QuickCollectingBehaviour_mono>();
 		createActivityWindow ();
+        createColloctFlowerWindow();
         gameObject.AddComponent<GameTips>();
 		createLotteryTicketWindow ();
         createWeiboShareWindow();

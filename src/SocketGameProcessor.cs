@@ -33,6 +33,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_PULLPAR_DROPS, processPullparDrops);
 		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
 		LotteryServerPackets.register(this);
+		ColloctFlowerServerPackets.register(this);
 	}
 
 	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
