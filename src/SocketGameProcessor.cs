@@ -34,6 +34,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
 		LotteryServerPackets.register(this);
 		ColloctFlowerServerPackets.register(this);
+		ForestPartyServerPackets.register(this);
 	}
 
 	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)

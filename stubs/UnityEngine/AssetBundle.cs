@@ -5,7 +5,8 @@
 // .ttf: Font, .prefab or none: placeholder GameObject, others: TextAsset); with no entries, a placeholder.
 // A .prefab entry may list the paths of the children the prefab holds, one a line: they are made at load. After a path,
 // "|Type.member=value" sets what the editor set on a component of that object: a text, a number, or "@file.bundle" for
-// the component of that type on the main asset of a bundle under StreamingAssets (an atlas a sprite draws from).
+// the component of that type on the main asset of a bundle under StreamingAssets (an atlas a sprite draws from);
+// "|Type" alone puts that component on it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -146,10 +147,19 @@ namespace UnityEngine
 			return o;
 		}
 
-		// "Type.member=value" on the component of that type (made if missing).
+		// "Type.member=value" on the component of that type (made if missing); "Type" alone adds the component.
 		static void SetMember(GameObject go, string assignment)
 		{
-			int dot = assignment.IndexOf('.'), eq = assignment.IndexOf('=');
+			int eq = assignment.IndexOf('='), dot = eq < 0 ? -1 : assignment.LastIndexOf('.', eq);
+			if (eq < 0)
+			{
+				Type added = null;
+				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+					added = added ?? a.GetType(assignment);
+				if (added == null || go.GetComponent(added) == null)
+					Debug.LogError("prefab " + go.name + ": cannot add " + assignment);
+				return;
+			}
 			string typeName = assignment.Substring(0, dot), member = assignment.Substring(dot + 1, eq - dot - 1), value = assignment.Substring(eq + 1);
 			Type type = null;
 			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
