@@ -48,6 +48,8 @@ public class Cornucopia_SyntheSmelter : GameBehaviour
     /// category switching is blocked during that time.
     /// </summary>
     private static bool s_isShowSyntheRet;
+    // Set from the request until the result's confirm or the window's hide; redraws keep the button off meanwhile.
+    private static bool s_isWaitSyntheRet;
     
     /// <summary>
     /// The param must be a SyntheElementsData. Labels 0-2 are the green, yellow and red stones and
@@ -80,6 +82,7 @@ public class Cornucopia_SyntheSmelter : GameBehaviour
     /// </summary>
     public void onHide()
     {
+        s_isWaitSyntheRet = false;
         if (m_resultPanel != null)
         {
             UnityEngine.Object.Destroy(m_resultPanel);
@@ -99,6 +102,11 @@ public class Cornucopia_SyntheSmelter : GameBehaviour
     public static bool IsShowSyntheRet()
     {
         return s_isShowSyntheRet;
+    }
+
+    public static bool IsWaitSyntheRet()
+    {
+        return s_isWaitSyntheRet;
     }
     
     /// <summary>
@@ -209,6 +217,7 @@ public class Cornucopia_SyntheSmelter : GameBehaviour
             confirmBtnBb.clickHander = delegate(GameObject target) 
             {
                 s_isShowSyntheRet = false;
+                s_isWaitSyntheRet = false;
                 if (m_resultPanel != null)
                 {
                     UnityEngine.Object.Destroy(m_resultPanel);
@@ -611,6 +620,7 @@ public class Cornucopia_SyntheSmelter : GameBehaviour
             {
                 UnityUtils.SetImageButtonInvalid(m_syntheBtn, "syntheBtn04");
                 m_syntheBtn.gameObject.collider.enabled = false;
+                s_isWaitSyntheRet = true;
                 elements.Pay(item);
                 IPCPackageWritter pkg = new IPCPackageWritter((int)ProtocalModuleId_E.PKM_USER, (int)ProtocalCommand_E.PTC_PKG_LIV_USERSYNTHE);
                 UnityEngine.Debug.LogWarning("formula id: " + item.FormulaId);

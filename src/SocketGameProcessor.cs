@@ -18,6 +18,8 @@ public class SocketGameProcessor : GameMessageProcessor
 	public const ushort SUB_S_PULLPAR_DROPS = 1025;
 	// u8 BossHintManager.BossHint_E (appear, intro, leave, die), i32 MonsterType: a boss's state, for its banner.
 	public const ushort SUB_S_BOSS_STATE = 1026;
+	// 7 x i32: the local player's synthesis materials (green, blue, red, yellow stones; 10, 50, 100 card chips).
+	public const ushort SUB_S_SYNTHE_ELEMENTS = 1027;
 
 	public SocketGameProcessor(GameStatics gameStatics)
 		: base(GlobalFrame.MDM_GF_GAME, gameStatics)
@@ -32,6 +34,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_LAST_BULLET, processLastBullet);
 		m_processTable.Add(SUB_S_PULLPAR_DROPS, processPullparDrops);
 		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
+		m_processTable.Add(SUB_S_SYNTHE_ELEMENTS, processSyntheElements);
 		LotteryServerPackets.register(this);
 		ColloctFlowerServerPackets.register(this);
 		ForestPartyServerPackets.register(this);
@@ -102,6 +105,18 @@ public class SocketGameProcessor : GameMessageProcessor
 		if (GameKernalObjects.s_bossHintMgr != null)
 		{
 			GameKernalObjects.s_bossHintMgr.BossHint(state, type);
+		}
+	}
+
+	private void processSyntheElements(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		System.IO.BinaryReader r = pkg.reader;
+		int green = r.ReadInt32(), blue = r.ReadInt32(), red = r.ReadInt32(), yellow = r.ReadInt32();
+		int chip10 = r.ReadInt32(), chip50 = r.ReadInt32(), chip100 = r.ReadInt32();
+		PlayerInfo player = m_gameStatics.getLocalPlayer();
+		if (player != null)
+		{
+			player.CurSyntheElementsData.SetSyntheElements(green, blue, red, yellow, chip10, chip50, chip100);
 		}
 	}
 }

@@ -185,7 +185,7 @@ public class SyntheSmelterItemsShow
         {
             while (xpos < -SPEED_VALUE)
             {
-                xpos -= m_category.Xoffset;
+                xpos += Mathf.Abs(m_category.Xoffset);
                 -- this.m_curIndex;
             }
         }
@@ -193,7 +193,7 @@ public class SyntheSmelterItemsShow
         {
             while (xpos > SPEED_VALUE)
             {
-                xpos += m_category.Xoffset;
+                xpos -= Mathf.Abs(m_category.Xoffset);
                 ++ this.m_curIndex;
             }
         }
@@ -451,9 +451,9 @@ public class SyntheSmelterItemsShow
 
     void ShowFormula(SyntheSmelterItem item)
     {
-        // The button is enabled first, then disabled again below only if a per-formula event rule
-        // fails.
-        enableSyntheBtn(true);
+        // The button is enabled first (unless a synthesis request is waiting for its result), then
+        // disabled again below only if a per-formula event rule fails.
+        enableSyntheBtn(!Cornucopia_SyntheSmelter.IsWaitSyntheRet());
         m_curSyntheSmelterItem = item;
 
         // Rebuilt from scratch on every call. The tips helper and the hover map are replaced too,
