@@ -9,7 +9,7 @@ using LitJson;
 public class ColloctFlowerReward_mono : MonoBehaviour
 {
     // Reward item ids of the activity (the server's prop ids, as Weibo.parseWeiboConfig reads them); the lottery's grades keep the global RewardType.
-    enum RewardType { GOLD = 1, TICKET = 2, GREEN = 102, YELLOW = 103, LOTTERY = 302, ALL_JOIN = 15000, SPECIAL_JOIN, FIRST_50_JOIN, OVER_ALL_50_JOIN }
+    enum RewardType { GOLD = 1, TICKET = 2, GREEN = 101, YELLOW = 102, LOTTERY = 302, ALL_JOIN = 15000, SPECIAL_JOIN, FIRST_50_JOIN, OVER_ALL_50_JOIN }
 
     private static ColloctFlowerReward_mono m_instance = null;
 

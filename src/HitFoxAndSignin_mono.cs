@@ -682,7 +682,7 @@ public class HitFoxAndSignin_mono:MonoBehaviour
 				return null;
     } 
 /// <summary>
-/// Shows the reward popup with labelstr and a sent notice. A popup that is already open is
+/// Shows the reward popup with the claimed gift's text and a sent notice. A popup that is already open is
 /// replaced, and its mouse is released first.
 /// </summary>
 public void createTipUI(int bonusID){
@@ -695,7 +695,10 @@ public void createTipUI(int bonusID){
 				m_popuppanel = NGUIComponentFactory.createPanel (NGUIPanelObjects.s_rightPanel, "popuppanel", new Vector3 (0, 0, -1), false);
 				m_popupsprite=NGUIComponentFactory.createSprite<UISprite> (m_popuppanel, "popupsprite", SigninAtlas, "wgoodluck", new Vector3 (293.5f, 187.7f, 1f), new Vector3 (-18.5f,-18.8f,0),UIWidget.Pivot.Center, true);
 				m_popupLabel=NGUIComponentFactory.createLabel (m_popuppanel, "popuplabel", GlobalFont.font, new Vector3 (-16.3f, -3.7f, -1f), 197, UIWidget.Pivot.Center, 17,0xFFFFFF00, UILabel.Effect.None, 0xFF484848, true).GetComponent<UILabel> ();
-				m_popupLabel.text =  labelstr+"\n"+"提示:已发送到账";
+				// The gift's own tooltip (filled when its button was hovered), not the one hovered last.
+				UILabel[] giftLabels = { m_btnLabel3, m_btnLabel7, m_btnLabel15, m_btnLabel20, m_btnLabel25 };
+				UILabel gift = bonusID >= 0 && bonusID < giftLabels.Length ? giftLabels[bonusID] : null;
+				m_popupLabel.text =  (gift != null ? gift.text : labelstr)+"\n"+"提示:已发送到账";
 
 				NGUIComponentFactory.createImageButton (m_popuppanel, "btnEnsure", SigninAtlas, "wsurebutton2", "wsurebutton1", "wsurebutton3", new Vector3 (55.73f, 27.1f, 1f), new Vector3 (-21.3f,-66.6f,-1), null,null,true).AddComponent<ButtonBaseBehaviour_mono> ().clickHander = delegate(GameObject target){
 								if (m_popuppanel != null) {

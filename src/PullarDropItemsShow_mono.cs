@@ -1,7 +1,8 @@
 using UnityEngine;
 
 // The window of what the pusher can drop, shown once a day on the local player's arrival while TipsConfig.mIsShow (FundationUIBehaviour).
-// Its "do not show" box clears mIsShow, which TipsConfig.WriteCfg saves as IS_SHOW; closing it hides it for the rest of the session.
+// Its "do not show" box clears mIsShow, which TipsConfig.WriteCfg saves as IS_SHOW; closing it removes it, which lets the windows
+// that wait for it (GUIManagerImpl.m_pullarShow null: the team event, the level-up pack) open.
 public class PullarDropItemsShow_mono : GameBehaviour
 {
 	protected override void Awake()
@@ -32,6 +33,6 @@ public class PullarDropItemsShow_mono : GameBehaviour
 	private void close(GameObject target)
 	{
 		GameLogicUtil.ReleaseMouse();
-		NGUITools.SetActive(gameObject, false);
+		Destroy(gameObject);
 	}
 }

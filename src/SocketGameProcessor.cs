@@ -38,6 +38,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		LotteryServerPackets.register(this);
 		ColloctFlowerServerPackets.register(this);
 		ForestPartyServerPackets.register(this);
+		EventServerPackets.register(this);
 	}
 
 	private void processBulletLeft(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)

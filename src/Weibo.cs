@@ -416,10 +416,10 @@ public class Weibo : IGameInfoSubscriber {
         case 302:
           per_str = string.Format("[E3ff02]{0}张免费刮刮卡", per.nums);
           break;
-        case 102:
+        case 101:
           per_str = string.Format("[E3ff02]{0}个绿宝珠", per.nums);
           break;
-        case 103:
+        case 102:
           per_str = string.Format("[E3ff02]{0}个黄宝珠", per.nums);
           break;
         case 255:

@@ -1,10 +1,13 @@
 using System.Collections;
+using System.Collections.Generic;
 using UnityEngine;
 
 // Base of the game's windows. A window registers itself with the GUI manager under its id, loads the resources that the
-// top-element config lists for it, builds itself (windowResLoadComplete) and then stays hidden (inactive) until shown.
-// show(): active, onWindowShowBefore, onFirstShow the first time, onShow, the fade, onWindowShowAfter.
-// hide(): onWindowHideBefore, onHide, the fade, onWindowHideAfter, inactive.
+// top-element config lists for it, builds itself (windowResLoadComplete) and then stays hidden until shown. A hidden window
+// keeps its own object active, so its scripts still run (the team event opens itself from its Update); the children that
+// were showing are put away, and come back on show.
+// show(): children back, onWindowShowBefore, onFirstShow the first time, onShow, the fade, onWindowShowAfter.
+// hide(): onWindowHideBefore, onHide, the fade, onWindowHideAfter, children away.
 // A show or hide asked for before the window is built applies once it is.
 public abstract class WindowBaseBehaviour_mono : GameBehaviour
 {
@@ -15,6 +18,7 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 	private bool m_built;
 	private bool m_hide = true;
 	private bool m_firstShow = true;
+	private List<GameObject> m_childrenAway;
 
 	protected abstract int windowID { get; }
 
@@ -49,7 +53,7 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 		m_built = true;
 		if (m_hide)
 		{
-			gameObject.SetActive(false);
+			putChildrenAway();
 		}
 		else
 		{
@@ -100,8 +104,35 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 
 	private void doShow()
 	{
-		gameObject.SetActive(true);
+		if (m_childrenAway != null)
+		{
+			foreach (GameObject child in m_childrenAway)
+			{
+				if (child != null)
+				{
+					child.SetActive(true);
+				}
+			}
+			m_childrenAway = null;
+		}
 		m_fading.show();
+	}
+
+	private void putChildrenAway()
+	{
+		if (m_childrenAway != null)
+		{
+			return;
+		}
+		m_childrenAway = new List<GameObject>();
+		foreach (Transform child in transform)
+		{
+			if (child.gameObject.activeSelf)
+			{
+				m_childrenAway.Add(child.gameObject);
+				child.gameObject.SetActive(false);
+			}
+		}
 	}
 
 	private void fadingShowBefore(ObjectFading fading)
@@ -131,7 +162,7 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 		onWindowHideAfter(fading);
 		if (m_hide)
 		{
-			gameObject.SetActive(false);
+			putChildrenAway();
 		}
 	}
 
