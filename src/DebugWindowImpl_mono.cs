@@ -49,6 +49,7 @@ public class DebugWindowImpl_mono : DebugWindow_mono {
 		GUI.Label(new Rect(10, 10, 100, 20), string.Format("{0},{1}", Screen.width, Screen.height) );
 		
 		drawBulletConsumeInfo();
+		_drawMonsterDropSimulatorWnd();
 	}
 	
 	

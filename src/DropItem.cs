@@ -171,7 +171,8 @@ public class DropItem
 				if (clientItemId == (uint)CardChipType.CHIP_GREEN || clientItemId == (uint)CardChipType.CHIP_BLUE
 					|| clientItemId == (uint)CardChipType.CHIP_ORANGE)
 				{
-					playHint(hints, 0f, (int)clientItemId);
+					// The card chip hint takes the amount as its time.
+					playHint(hints, count, (int)clientItemId);
 				}
 				else
 				{
