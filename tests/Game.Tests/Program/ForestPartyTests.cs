@@ -91,6 +91,19 @@ public class ForestPartyTests
 	}
 
 	[Fact]
+	public void CaptureAllBringsTheThreeStones()
+	{
+		using (GameRun game = Enter())
+		{
+			game.Do(Time20, Round, "frames 700");
+			string dump = game.Do(Result(4, 3, 0), "frames 180");
+			Assert.Contains("/pfRedStone(Clone)", dump);
+			Assert.Contains("/pfGreenStone(Clone)", dump);
+			Assert.Contains("/pfYellowStone(Clone)", dump);
+		}
+	}
+
+	[Fact]
 	public void HelpAndLeavingWithTheBackButton()
 	{
 		using (GameRun game = Enter())
