@@ -12,7 +12,7 @@ public class SynthesisTests
 	}
 
 	[Fact]
-	public void CategoriesShowTheirRecipes()
+	public void CategoriesShowTheirRecipesAndIngredientsTheirTips()
 	{
 		using (GameRun game = new GameRun())
 		{
@@ -24,6 +24,10 @@ public class SynthesisTests
 			// The red diamond's formula: 5 red stones (103), 3 yellow (102).
 			Assert.Contains("label=\"0/5\"", Line(dump, "/curItemPanel/panel0/num"));
 			Assert.Contains("sprite=item102", Line(dump, "/curItemPanel/panel1/element"));
+			// Hovering an ingredient tells what it is and what it makes.
+			dump = game.Do("click phoneCardBtn", "frames 10", "hover panel0/element", "frames 3");
+			Assert.Contains("label=\"10元卡片碎片\"", Line(dump, "/curItemPanel/elementtips/title"));
+			Assert.Contains("label=\"可用于合成10元充值卡\"", Line(dump, "/elementtips/canSynthe"));
 		}
 	}
 
