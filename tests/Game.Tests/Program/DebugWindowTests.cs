@@ -25,6 +25,10 @@ public class DebugWindowTests
 			// "Clear Coins" fires until no shot is left: five single shots go out in one sync.
 			game.Do("send 1 2 u16:100 u16:1020 u16:2 i32:5", "frames 50", "gui Clear Coins", "frames 3");
 			Assert.Contains("recv 100 1001 05000000", game.Sent());
+
+			// "Other test" plays the item-get animation (drawn by the AUI stage) with a sample drop: 1000 crystals first.
+			string shown = game.Do("gui Other test", "frames 60");
+			Assert.Contains("gui \"1000水晶\"", shown);
 		}
 	}
 }
