@@ -1,6 +1,7 @@
 // Stand-in for Unity's immediate-mode GUI (GUI, GUILayout, GUILayoutOption, GL) (UnityEngine), for running the game's scripts outside the engine.
 // Nothing is drawn: the text of labels, buttons, fields and windows is recorded for the screen dump, and typed
-// `gui <text>` / `type <text>` lines (PressNextFrame / TypeIntoLastField) press buttons and fill fields.
+// `gui <text>` / `type <text>` lines (PressNextFrame / TypeIntoLastField) press buttons and fill fields; a `gui <text>` naming a
+// text field's current text focuses it (as a click does), and `type` then fills that field rather than the one drawn last.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -12,7 +13,7 @@ namespace UnityEngine
 		// What the OnGUI calls of the last frame drew, in order (stand-in only).
 		public static readonly List<string> drawnThisFrame = new List<string>();
 		static string s_pendingPress, s_press, s_pendingText, s_typed;
-		static int s_fields, s_pendingField = -1, s_typedField = -1;
+		static int s_fields, s_pendingField = -1, s_typedField = -1, s_focusedField = -1;
 
 		static GUI()
 		{
@@ -25,7 +26,7 @@ namespace UnityEngine
 			drawnThisFrame.Clear();
 			s_pendingPress = s_press = s_pendingText = s_typed = null;
 			s_fields = 0;
-			s_pendingField = s_typedField = -1;
+			s_pendingField = s_typedField = s_focusedField = -1;
 		}
 
 		// Raised by the player loop before each frame's OnGUI calls: clears the record, arms the pending press and text.
@@ -47,7 +48,7 @@ namespace UnityEngine
 		// The text field drawn last in the previous frame returns this text in the next frame (stand-in only).
 		public static void TypeIntoLastField(string text)
 		{
-			s_pendingField = s_fields - 1;
+			s_pendingField = s_focusedField >= 0 ? s_focusedField : s_fields - 1;
 			s_pendingText = text;
 		}
 
@@ -59,6 +60,8 @@ namespace UnityEngine
 		}
 		internal static string Field(string text)
 		{
+			if (s_press != null && s_press == text)
+				s_focusedField = s_fields;
 			if (s_fields++ == s_typedField)
 				text = s_typed;
 			Draw(text);

@@ -17,7 +17,8 @@ public class DebugWindowTests
 
 			dump = game.Do("gui local", "frames 2");
 			Assert.Contains("gui \"Nick: 小明\"", dump);
-			game.Do("type 300,0", "frames 2", "gui buy bullet", "frames 2");
+			// The field is focused by its text (a click), then typed into.
+			game.Do("gui 160000,0", "frames 2", "type 300,0", "frames 2", "gui buy bullet", "frames 2");
 			Assert.Contains("recv 100 1002 2c01000000000000", game.Sent());
 
 			Assert.Contains("gui \"No one is playing here!\"", game.Do("gui table", "frames 2"));
