@@ -1,59 +1,31 @@
 using System;
-using System.Linq;
-using System.Net;
-using System.Text;
-using System.Threading;
 using Xunit;
 
 // The smaller events under the host (GameRun); their server packets are EventServerPackets'.
 public class EventTests
 {
-	static string Line(string dump, string pathEnd)
-	{
-		return dump.Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.StartsWith("/") && (l + " ").Contains(pathEnd + " ")) ?? "";
-	}
-
 	[Fact]
 	public void GemsAreCountedFusedAndRewardedAndTheRankingIsRead()
 	{
-		using (HttpListener server = new HttpListener())
+		using (JsonServer server = new JsonServer(19000, "{\"Rank\":[[\"2026-12-01 10:00:00\",\"小明\",\"60\"]]}"))
 		{
-			int port = 19000 + Environment.ProcessId % 1000;
-			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			server.Start();
-			string asked = null;
-			Thread serve = new Thread(() =>
-			{
-				try
-				{
-					HttpListenerContext c = server.GetContext();
-					asked = c.Request.Url.PathAndQuery;
-					byte[] body = Encoding.UTF8.GetBytes("{\"Rank\":[[\"2026-12-01 10:00:00\",\"小明\",\"60\"]]}");
-					c.Response.OutputStream.Write(body, 0, body.Length);
-					c.Response.Close();
-				}
-				catch (HttpListenerException)
-				{
-				}
-			});
-			serve.Start();
-			using (GameRun game = new GameRun("www.rankings.example=http://127.0.0.1:" + port))
+			using (GameRun game = new GameRun("www.rankings.example=http://127.0.0.1:" + server.port))
 			{
 				game.Boot();
 				string dump = game.Do("send 1 2 u16:100 u16:1601 i32:3 i32:4 i32:5", "send 1 2 u16:100 u16:1602 u8:1", "frames 60");
-				Assert.Contains("label=\"4/9\"", Line(dump, "/quickColBgPanel/greenDidLab"));
+				Assert.Contains("label=\"4/9\"", GameRun.Line(dump, "/quickColBgPanel/greenDidLab"));
 				Assert.Contains("/btn3Panel/btn3", dump);
 				game.Do("click btn3", "frames 5");
 				Assert.Contains("recv 100 1600 03", game.Sent());
 				dump = game.Do("send 1 2 u16:100 u16:1603 i32:600 i32:0", "frames 60");
-				Assert.Contains("sprite=6", Line(dump, "/showBonus/scaleTextPanel/num2"));
+				Assert.Contains("sprite=6", GameRun.Line(dump, "/showBonus/scaleTextPanel/num2"));
 				Assert.Contains("/showBonus/scaleTextPanel/goldCoin", dump);
 
 				dump = game.Do("click rankBtn", "frames 30");
 				for (int i = 0; i < 30 && !dump.Contains("name0 label=\"小明\""); i++)
 					dump = game.Do("frames 10");
-				Assert.Contains("label=\"小明\"", Line(dump, "/qcRankingPanel/rankScrollPanel/name0"));
-				Assert.Contains("serverID=300", asked);
+				Assert.Contains("label=\"小明\"", GameRun.Line(dump, "/qcRankingPanel/rankScrollPanel/name0"));
+				Assert.Contains("serverID=300", server.asked);
 			}
 		}
 	}
@@ -66,12 +38,12 @@ public class EventTests
 			game.Boot();
 			// 100 K-coins: the pack (49) can be bought.
 			string dump = game.Do("send 3 3 u32:7001 u32:0 i32:500000 i32:30 f64:100", "frames 3", "click Image Button (recharge)", "frames 10");
-			Assert.Contains("label=\"[ffff00]当前拥有K币：100\"", Line(dump, "/viewTwo/GameKCoin"));
+			Assert.Contains("label=\"[ffff00]当前拥有K币：100\"", GameRun.Line(dump, "/viewTwo/GameKCoin"));
 			dump = game.Do("click buyGiftBagBtn1", "frames 5");
 			Assert.Contains("recv 100 1700", game.Sent());
-			Assert.Contains("collider=off", Line(dump, "/viewTwo/buyGiftBagBtn1"));
+			Assert.Contains("collider=off", GameRun.Line(dump, "/viewTwo/buyGiftBagBtn1"));
 			dump = game.Do("send 1 2 u16:100 u16:1701 u8:0", "frames 10");
-			Assert.Contains("label=\"[ffff00]您当前拥有K币不足!\"", Line(dump, "/completeTradeTipPlane/gainWorth"));
+			Assert.Contains("label=\"[ffff00]您当前拥有K币不足!\"", GameRun.Line(dump, "/completeTradeTipPlane/gainWorth"));
 			dump = game.Do("send 1 2 u16:100 u16:1701 u8:1", "frames 10");
 			Assert.Contains("/completeTradeTipPlane/completeTradeTip", dump);
 		}
@@ -85,15 +57,15 @@ public class EventTests
 			game.Boot();
 			// Days 0-4 signed, today is day 5, no gift taken; the 3-day gift is 5000 gold.
 			string dump = game.Do("send 1 2 u16:100 u16:1219 i32:31 i32:5 i32:0 u8:39 str39:0:5000,1:20,1:30,17:101:3,0:100000", "frames 5");
-			Assert.Contains("label=\"签到\\nday5\"", Line(dump, "/signinlabel/signinlabel_label"));
+			Assert.Contains("label=\"签到\\nday5\"", GameRun.Line(dump, "/signinlabel/signinlabel_label"));
 			dump = game.Do("click signinlabel", "frames 10");
-			Assert.Contains("label=\"05\"", Line(dump, "/activitypanel/totalDaylabel"));
+			Assert.Contains("label=\"05\"", GameRun.Line(dump, "/activitypanel/totalDaylabel"));
 			game.Do("click btn3", "frames 5");
 			Assert.Contains("recv 100 1218 00000000", game.Sent());
 			// Another gift hovered before the host's answer: the pop-up still names the claimed one.
 			game.Do("hover btn7", "frames 2");
 			dump = game.Do("send 1 2 u16:100 u16:1220 i32:0", "frames 5");
-			Assert.Contains("label=\"5000金币\\n提示:已发送到账\"", Line(dump, "/popuppanel/popuplabel"));
+			Assert.Contains("label=\"5000金币\\n提示:已发送到账\"", GameRun.Line(dump, "/popuppanel/popuplabel"));
 		}
 	}
 
@@ -121,7 +93,7 @@ public class EventTests
 			// Tencent (0), send (1), then the caption.
 			Assert.Contains("recv 100 50001 0000000001000000", game.Sent());
 			string dump = game.Do("send 1 2 u16:100 u16:50002 i32:0", "frames 10");
-			Assert.Contains("成功分享到腾讯微博", Line(dump, "/weiboTipP/weiboTipL"));
+			Assert.Contains("成功分享到腾讯微博", GameRun.Line(dump, "/weiboTipP/weiboTipL"));
 			Assert.Contains("recv 100 1500 02", game.Sent());
 			dump = game.Do("send 1 2 u16:100 u16:50003 u8:3 u8:1 u8:2 u8:12 str12:1:500,101:2 u8:1 u8:0 u8:0 u8:0 u8:0 u8:0 u8:0 u8:0 u8:0", "frames 10");
 			Assert.Contains("label=\"[ffff00]获得金币:500\"", dump);

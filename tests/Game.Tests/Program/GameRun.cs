@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 using System.Text;
 using System.Threading;
 using Xunit;
@@ -100,6 +101,12 @@ public sealed class GameRun : IDisposable
 	public bool Exited
 	{
 		get { return m_player.WaitForExit(3000); }
+	}
+
+	// The dump's line of the object whose path ends with pathEnd (its label, sprite and marks after it); "" if none.
+	public static string Line(string dump, string pathEnd)
+	{
+		return dump.Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.StartsWith("/") && (l + " ").Contains(pathEnd + " ")) ?? "";
 	}
 
 	// What the game has sent so far, as the host prints it.

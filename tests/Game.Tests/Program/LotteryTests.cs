@@ -1,9 +1,5 @@
 using System;
-using System.IO;
 using System.Linq;
-using System.Net;
-using System.Text;
-using System.Threading;
 using Xunit;
 
 // The lottery (scratch card) and the activity strip under the host (GameRun); the lottery's server packets are
@@ -121,27 +117,9 @@ public class LotteryTests
 	[Fact]
 	public void HistoryIsReadFromTheRecordsAddress()
 	{
-		using (HttpListener server = new HttpListener())
+		using (JsonServer server = new JsonServer(18000, "{\"ScratchCardDetail\":[[\"2026-12-01\",\"小明\",\"10元充值卡\",\"1\",\"401\"]]}"))
 		{
-			int port = 18000 + Environment.ProcessId % 1000;
-			server.Prefixes.Add("http://127.0.0.1:" + port + "/");
-			server.Start();
-			Thread serve = new Thread(() =>
-			{
-				try
-				{
-					HttpListenerContext c = server.GetContext();
-					Assert.EndsWith("/CoinPusherScratchCardRecord.aspx", c.Request.Url.AbsolutePath);
-					byte[] body = Encoding.UTF8.GetBytes("{\"ScratchCardDetail\":[[\"2026-12-01\",\"小明\",\"10元充值卡\",\"1\",\"401\"]]}");
-					c.Response.OutputStream.Write(body, 0, body.Length);
-					c.Response.Close();
-				}
-				catch (HttpListenerException)
-				{
-				}
-			});
-			serve.Start();
-			using (GameRun game = new GameRun("www.coinpusher-records.example=http://127.0.0.1:" + port))
+			using (GameRun game = new GameRun("www.coinpusher-records.example=http://127.0.0.1:" + server.port))
 			{
 				game.Boot();
 				string dump = game.Do("click btnSurprise(btn)", "frames 30");
@@ -150,6 +128,7 @@ public class LotteryTests
 					dump = game.Do("frames 10");
 				Assert.Contains("label=\"10元充值卡\"", dump);
 				Assert.Contains("/pageLabel(label) label=\"1/1\"", dump);
+				Assert.EndsWith("/CoinPusherScratchCardRecord.aspx", server.asked);
 			}
 		}
 	}

@@ -5,11 +5,6 @@ using Xunit;
 // The main window under the host (GameRun): the HUD from the host's messages and the toolbar's buttons.
 public class MainWindowTests
 {
-	static string Line(string dump, string pathEnd)
-	{
-		return dump.Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.StartsWith("/") && (l + " ").Contains(pathEnd + " ")) ?? "";
-	}
-
 	[Fact]
 	public void HudFollowsTheHostsMessages()
 	{
@@ -22,17 +17,17 @@ public class MainWindowTests
 				"send 1 2 u16:100 u16:1022 u64:123456", "send 1 2 u16:100 u16:1020 u16:2 i32:300",
 				"send 3 1 u32:7002 u16:0 u16:1 str32:p7002 str32:小红 i32:1000 i32:1 f64:0",
 				"send 1 2 u16:100 u16:1020 u16:0 i32:77", "frames 50");
-			Assert.Contains("label=\"[ECDF90]+20000\"", Line(dump, "/localPlayerInfo/AddGoldCoin"));
-			Assert.Contains("label=\"3\"", Line(dump, "/localPlayerInfo/playerLevel"));
+			Assert.Contains("label=\"[ECDF90]+20000\"", GameRun.Line(dump, "/localPlayerInfo/AddGoldCoin"));
+			Assert.Contains("label=\"3\"", GameRun.Line(dump, "/localPlayerInfo/playerLevel"));
 			// Digit sprite 0 is the ones digit.
-			Assert.Contains("sprite=handsel (6)", Line(dump, "/handsel/handsel (0)"));
-			Assert.Contains("sprite=handsel (1)", Line(dump, "/handsel/handsel (5)"));
-			Assert.Contains("sprite=gameCoin (3)", Line(dump, "/gameCoin/gameCoin (2)"));
-			Assert.Contains("label=\"小红\"", Line(dump, "/tablePlayerPanelWrapper_0/content/lbName"));
-			Assert.Contains("label=\"77\"", Line(dump, "/tablePlayerPanelWrapper_0/content/lbBullet"));
+			Assert.Contains("sprite=handsel (6)", GameRun.Line(dump, "/handsel/handsel (0)"));
+			Assert.Contains("sprite=handsel (1)", GameRun.Line(dump, "/handsel/handsel (5)"));
+			Assert.Contains("sprite=gameCoin (3)", GameRun.Line(dump, "/gameCoin/gameCoin (2)"));
+			Assert.Contains("label=\"小红\"", GameRun.Line(dump, "/tablePlayerPanelWrapper_0/content/lbName"));
+			Assert.Contains("label=\"77\"", GameRun.Line(dump, "/tablePlayerPanelWrapper_0/content/lbBullet"));
 
 			dump = game.Do("send 3 2 u32:7002 u16:0 u8:0", "frames 30");
-			Assert.Equal("", Line(dump, "/tablePlayerPanelWrapper_0/content/lbName"));
+			Assert.Equal("", GameRun.Line(dump, "/tablePlayerPanelWrapper_0/content/lbName"));
 		}
 	}
 
@@ -61,9 +56,9 @@ public class MainWindowTests
 			game.Do("click Image Button (balance)", "frames 2", "click Image Button (balance)", "frames 2");
 			Assert.Single(game.received, p => p.mainCmd == 100 && p.subCmd == 1067);
 			string dump = game.Do("send 1 2 u16:100 u16:1068 i32:300 i32:600000", "frames 30");
-			Assert.Contains("label=\"结算代币: 300 枚\"", Line(dump, "/lbBullet"));
+			Assert.Contains("label=\"结算代币: 300 枚\"", GameRun.Line(dump, "/lbBullet"));
 			dump = game.Do("click confirmBtn", "frames 30");
-			Assert.Equal("", Line(dump, "/lbBullet"));
+			Assert.Equal("", GameRun.Line(dump, "/lbBullet"));
 		}
 	}
 
@@ -78,7 +73,7 @@ public class MainWindowTests
 			IPCPackageReader chat = game.received.Single(p => p.mainCmd == 100 && p.subCmd == 1012);
 			Assert.Contains("c4e3bac3", HostCommands.Format(chat));
 			string dump = game.Do("send 1 2 u16:101 u16:200 i32:0 str32:小红 str256:大家好", "frames 5");
-			Assert.Contains("大家好", Line(dump, "/chatTextArea/lbChatArea"));
+			Assert.Contains("大家好", GameRun.Line(dump, "/chatTextArea/lbChatArea"));
 		}
 	}
 }

@@ -1,30 +1,23 @@
 using System;
 using System.IO;
-using System.Linq;
 using Xunit;
 
 // The program as the host starts it (GameRun): the boot chain, the host's liveness and the start-up jobs.
 public class StartTests
 {
-	static string Line(string dump, string pathEnd)
-	{
-		return dump.Split('\n').FirstOrDefault(l => l.Split(" label=")[0].Split(" sprite=")[0].Split(" alpha=")[0].Split(" button=")[0]
-			.Split(" collider=")[0].TrimEnd('\r').EndsWith(pathEnd));
-	}
-
 	[Fact]
 	public void BootShowsSplashThenMainUiAndTheSceneRemovesTheSplash()
 	{
 		using (GameRun game = new GameRun())
 		{
 			string first = game.Do("frames 5");
-			Assert.NotNull(Line(first, "/loadingPanel/loadingBg"));
+			Assert.NotEqual("", GameRun.Line(first, "/loadingPanel/loadingBg"));
 			Assert.DoesNotContain("recv", game.Sent());
 
 			string booted = game.Boot(2000);
 			Assert.Contains("/pfMainPanel(Clone)/mainGamePanel/bottomPanel/Image Button (buy coin)", booted);
 			Assert.Contains("playerName label=\"小明\"", booted);
-			Assert.Null(Line(booted.Substring(booted.LastIndexOf("dump frame")), "/loadingPanel/loadingBg"));
+			Assert.Equal("", GameRun.Line(booted.Substring(booted.LastIndexOf("dump frame")), "/loadingPanel/loadingBg"));
 			Assert.Contains("/pfPullpar2000(Clone)/pullpar", booted);
 			string sent = game.Sent();
 			Assert.True(sent.IndexOf("recv 65535 65535") < sent.IndexOf("recv 65535 65534"));
@@ -48,7 +41,7 @@ public class StartTests
 		{
 			game.Boot();
 			string dump = game.Do("send 1 2 u16:2 u16:514", "frames 2");
-			Assert.Contains("button=recharge2 collider=off", Line(dump, "/Image Button (recharge)"));
+			Assert.Contains("button=recharge2 collider=off", GameRun.Line(dump, "/Image Button (recharge)"));
 		}
 	}
 
@@ -64,7 +57,7 @@ public class StartTests
 				game.Boot();
 				string options = game.Do("click Image Button (setting)", "frames 10");
 				// A user the saved tips do not hold yet gets every question asked.
-				Assert.DoesNotContain("alpha=0", Line(options, "/cbQuitTips/Checkmark"));
+				Assert.DoesNotContain("alpha=0", GameRun.Line(options, "/cbQuitTips/Checkmark"));
 				game.Do("click cbQuitTips", "click confirmBtn", "frames 2");
 				Assert.True(game.HostEnds());
 			}
@@ -73,7 +66,7 @@ public class StartTests
 			{
 				game.Boot();
 				string options = game.Do("click Image Button (setting)", "frames 10");
-				Assert.Contains("alpha=0", Line(options, "/cbQuitTips/Checkmark"));
+				Assert.Contains("alpha=0", GameRun.Line(options, "/cbQuitTips/Checkmark"));
 			}
 		}
 		finally

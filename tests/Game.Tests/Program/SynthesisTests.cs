@@ -1,16 +1,10 @@
 using System;
-using System.Linq;
 using Xunit;
 
 // The synthesis screen (window 1002) under the host (GameRun): the materials come as SocketGameProcessor's 100/1027,
 // the request goes out as 100/1100, the host's success is CornucopiaView's 100/1101.
 public class SynthesisTests
 {
-	static string Line(string dump, string pathEnd)
-	{
-		return dump.Split('\n').Select(l => l.TrimEnd('\r')).FirstOrDefault(l => l.StartsWith("/") && (l + " ").Contains(pathEnd + " ")) ?? "";
-	}
-
 	[Fact]
 	public void CategoriesShowTheirRecipesAndIngredientsTheirTips()
 	{
@@ -22,12 +16,12 @@ public class SynthesisTests
 			dump = game.Do("click diamondSyntheBtn", "frames 10");
 			Assert.Contains("/categoryPanel/itemPanel/红钻石/红钻石 sprite=synthe411", dump);
 			// The red diamond's formula: 5 red stones (103), 3 yellow (102).
-			Assert.Contains("label=\"0/5\"", Line(dump, "/curItemPanel/panel0/num"));
-			Assert.Contains("sprite=item102", Line(dump, "/curItemPanel/panel1/element"));
+			Assert.Contains("label=\"0/5\"", GameRun.Line(dump, "/curItemPanel/panel0/num"));
+			Assert.Contains("sprite=item102", GameRun.Line(dump, "/curItemPanel/panel1/element"));
 			// Hovering an ingredient tells what it is and what it makes.
 			dump = game.Do("click phoneCardBtn", "frames 10", "hover panel0/element", "frames 3");
-			Assert.Contains("label=\"10元卡片碎片\"", Line(dump, "/curItemPanel/elementtips/title"));
-			Assert.Contains("label=\"可用于合成10元充值卡\"", Line(dump, "/elementtips/canSynthe"));
+			Assert.Contains("label=\"10元卡片碎片\"", GameRun.Line(dump, "/curItemPanel/elementtips/title"));
+			Assert.Contains("label=\"可用于合成10元充值卡\"", GameRun.Line(dump, "/elementtips/canSynthe"));
 		}
 	}
 
@@ -52,17 +46,17 @@ public class SynthesisTests
 			// 12 chips of 10: the 10-yuan card (formula 401) needs 10.
 			string dump = game.Do("click Image Button (compose)", "frames 10",
 				"send 1 2 u16:100 u16:1027 i32:0 i32:0 i32:0 i32:0 i32:12 i32:0 i32:0", "frames 5");
-			Assert.Contains("label=\"12/10\"", Line(dump, "/curItemPanel/panel0/num"));
+			Assert.Contains("label=\"12/10\"", GameRun.Line(dump, "/curItemPanel/panel0/num"));
 			dump = game.Do("click syntheBtn", "frames 5");
 			Assert.Contains("recv 100 1100 91010000", game.Sent());
-			Assert.Contains("label=\"2/10\"", Line(dump, "/curItemPanel/panel0/num"));
-			Assert.Contains("collider=off", Line(dump, "/CornucopiaWindow/syntheBtn"));
+			Assert.Contains("label=\"2/10\"", GameRun.Line(dump, "/curItemPanel/panel0/num"));
+			Assert.Contains("collider=off", GameRun.Line(dump, "/CornucopiaWindow/syntheBtn"));
 			dump = game.Do("send 1 2 u16:100 u16:1101 i32:401", "frames 30");
-			Assert.Contains("label=\"10元充值卡\"", Line(dump, "/synthSccuessPanel/itemName"));
+			Assert.Contains("label=\"10元充值卡\"", GameRun.Line(dump, "/synthSccuessPanel/itemName"));
 			Assert.Contains("/synthSccuessPanel/weiboBtn", dump);
 			dump = game.Do("click synthSccuessPanel/confirmBtn", "frames 5");
-			Assert.Equal("", Line(dump, "/synthSccuessPanel/itemName"));
-			Assert.DoesNotContain("collider=off", Line(dump, "/CornucopiaWindow/syntheBtn"));
+			Assert.Equal("", GameRun.Line(dump, "/synthSccuessPanel/itemName"));
+			Assert.DoesNotContain("collider=off", GameRun.Line(dump, "/CornucopiaWindow/syntheBtn"));
 		}
 	}
 
