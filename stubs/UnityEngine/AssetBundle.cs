@@ -153,17 +153,13 @@ namespace UnityEngine
 			int eq = assignment.IndexOf('='), dot = eq < 0 ? -1 : assignment.LastIndexOf('.', eq);
 			if (eq < 0)
 			{
-				Type added = null;
-				foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-					added = added ?? a.GetType(assignment);
+				Type added = FindType(assignment);
 				if (added == null || go.GetComponent(added) == null)
 					Debug.LogError("prefab " + go.name + ": cannot add " + assignment);
 				return;
 			}
 			string typeName = assignment.Substring(0, dot), member = assignment.Substring(dot + 1, eq - dot - 1), value = assignment.Substring(eq + 1);
-			Type type = null;
-			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
-				type = type ?? a.GetType(typeName);
+			Type type = FindType(typeName);
 			Component c = type == null ? null : go.GetComponent(type);
 			PropertyInfo prop = type == null ? null : type.GetProperty(member);
 			FieldInfo field = type == null ? null : type.GetField(member);
@@ -176,7 +172,11 @@ namespace UnityEngine
 			object v;
 			if (value.StartsWith("@"))
 			{
-				AssetBundle bundle = CreateFromFile(Application.streamingAssetsPath + "/" + value.Substring(1));
+				// One asset for every reference to the same file, as the editor's references share it.
+				string path = Application.streamingAssetsPath + "/" + value.Substring(1);
+				AssetBundle bundle;
+				if (!s_referenced.TryGetValue(path, out bundle) || !bundle)
+					s_referenced[path] = bundle = CreateFromFile(path);
 				v = bundle == null ? null : ((GameObject)bundle.mainAsset).GetComponent(valueType);
 			}
 			else
@@ -185,6 +185,20 @@ namespace UnityEngine
 				prop.SetValue(c, v);
 			else
 				field.SetValue(c, v);
+		}
+
+		// The bundles that prefab members refer to ("@file.bundle"), by path.
+		static readonly Dictionary<string, AssetBundle> s_referenced = new Dictionary<string, AssetBundle>();
+
+		static Type FindType(string name)
+		{
+			foreach (Assembly a in AppDomain.CurrentDomain.GetAssemblies())
+			{
+				Type t = a.GetType(name);
+				if (t != null)
+					return t;
+			}
+			return null;
 		}
 
 		public void Unload(bool unloadAllLoadedObjects)
