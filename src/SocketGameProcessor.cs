@@ -20,6 +20,8 @@ public class SocketGameProcessor : GameMessageProcessor
 	public const ushort SUB_S_BOSS_STATE = 1026;
 	// 7 x i32: the local player's synthesis materials (green, blue, red, yellow stones; 10, 50, 100 card chips).
 	public const ushort SUB_S_SYNTHE_ELEMENTS = 1027;
+	// u8 Weapon_E: a weapon the host lends for a trial (the laser cannon); the weapon hands back by itself.
+	public const ushort SUB_S_TRIAL_WEAPON = 1028;
 
 	public SocketGameProcessor(GameStatics gameStatics)
 		: base(GlobalFrame.MDM_GF_GAME, gameStatics)
@@ -35,6 +37,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_PULLPAR_DROPS, processPullparDrops);
 		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
 		m_processTable.Add(SUB_S_SYNTHE_ELEMENTS, processSyntheElements);
+		m_processTable.Add(SUB_S_TRIAL_WEAPON, processTrialWeapon);
 		LotteryServerPackets.register(this);
 		ColloctFlowerServerPackets.register(this);
 		ForestPartyServerPackets.register(this);
@@ -119,5 +122,10 @@ public class SocketGameProcessor : GameMessageProcessor
 		{
 			player.CurSyntheElementsData.SetSyntheElements(green, blue, red, yellow, chip10, chip50, chip100);
 		}
+	}
+
+	private void processTrialWeapon(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		WeaponManager.ChangeWeapon((Weapon_E)pkg.reader.ReadByte());
 	}
 }

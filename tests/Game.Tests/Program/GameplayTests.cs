@@ -60,6 +60,22 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void LaserCannonLentByTheHostFiresOnSpaceAndHandsBack()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			string dump = game.Do(Bullets300, "frames 50", "send 1 2 u16:100 u16:1028 u8:2", "frames 100");
+			Assert.Contains("/pfSuperLaserCannon(Clone)", dump);
+			Assert.DoesNotContain("/bulletContainer/bulletLanucher", dump);
+			Assert.Contains("/pfParticle5(Clone)", game.Do("key Space", "frames 60"));
+			dump = game.Do("frames 200");
+			Assert.DoesNotContain("/pfSuperLaserCannon(Clone)", dump);
+			Assert.Contains("/bulletContainer/bulletLanucher", dump);
+		}
+	}
+
+	[Fact]
 	public void AutoAttackFiresByItself()
 	{
 		using (GameRun game = new GameRun())
