@@ -22,6 +22,9 @@ public class SocketGameProcessor : GameMessageProcessor
 	public const ushort SUB_S_SYNTHE_ELEMENTS = 1027;
 	// u8 Weapon_E: a weapon the host lends for a trial (the laser cannon); the weapon hands back by itself.
 	public const ushort SUB_S_TRIAL_WEAPON = 1028;
+	// 12 x (i32 type, i32 wheel kind, i32 amount), u8 the slot the spin lands on, u32 the win: the handsel (lucky wheel)
+	// game, which the jackpot drop announces.
+	public const ushort SUB_S_HANDSEL_GAME = 1029;
 
 	public SocketGameProcessor(GameStatics gameStatics)
 		: base(GlobalFrame.MDM_GF_GAME, gameStatics)
@@ -38,6 +41,7 @@ public class SocketGameProcessor : GameMessageProcessor
 		m_processTable.Add(SUB_S_BOSS_STATE, processBossState);
 		m_processTable.Add(SUB_S_SYNTHE_ELEMENTS, processSyntheElements);
 		m_processTable.Add(SUB_S_TRIAL_WEAPON, processTrialWeapon);
+		m_processTable.Add(SUB_S_HANDSEL_GAME, processHandselGame);
 		LotteryServerPackets.register(this);
 		ColloctFlowerServerPackets.register(this);
 		ForestPartyServerPackets.register(this);
@@ -127,5 +131,16 @@ public class SocketGameProcessor : GameMessageProcessor
 	private void processTrialWeapon(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
 	{
 		WeaponManager.ChangeWeapon((Weapon_E)pkg.reader.ReadByte());
+	}
+
+	private void processHandselGame(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
+	{
+		int[] cfg = new int[12 * 3];
+		for (int i = 0; i < cfg.Length; i++)
+		{
+			cfg[i] = pkg.reader.ReadInt32();
+		}
+		int slot = pkg.reader.ReadByte();
+		LoadHandselGame.instance.Load(cfg, slot, pkg.reader.ReadUInt32());
 	}
 }

@@ -3,13 +3,15 @@ using UnityEngine;
 /// <summary>
 /// The lucky wheel's spin, on the wheel scene's root: StartRotate turns the pointer some full turns and stops it on the
 /// given slot of the 12, slowing down to the end; m_IsFinishRotate is false while it turns. When it stops, the slot is
-/// highlighted on the handsel screen.
+/// highlighted on the handsel screen, the win shows after RESULT_DELAY and the game ends RESULT_TIME later.
 /// </summary>
 public class handselBehaviour_mono : MonoBehaviour
 {
 	private const int SLOT_COUNT = 12;
 	private const int TURNS = 5;
 	private const float ROTATE_TIME = 6f;
+	private const float RESULT_DELAY = 2f;
+	private const float RESULT_TIME = 10f;
 
 	public bool m_IsFinishRotate = true;
 
@@ -55,6 +57,18 @@ public class handselBehaviour_mono : MonoBehaviour
 			{
 				gui.animalShow.HighLightCurJackpot();
 			}
+			Invoke("showResult", RESULT_DELAY);
 		}
+	}
+
+	void showResult()
+	{
+		LoadHandselGame.instance.ShowResult();
+		Invoke("endGame", RESULT_TIME);
+	}
+
+	void endGame()
+	{
+		LoadHandselGame.instance.EndHandselGame();
 	}
 }

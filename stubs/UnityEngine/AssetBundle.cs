@@ -3,10 +3,11 @@
 // an object asked of a bundle is a blank placeholder; an entry read as text is a TextAsset of its bytes.
 // The main asset is the first entry, typed by its extension (.png/.jpg/.tga: Texture2D, .mat: Material,
 // .ttf: Font, .prefab or none: placeholder GameObject, others: TextAsset); with no entries, a placeholder.
-// A .prefab entry may list the paths of the children the prefab holds, one a line: they are made at load. After a path,
-// "|Type.member=value" sets what the editor set on a component of that object: a text, a number, or "@file.bundle" for
-// the component of that type on the main asset of a bundle under StreamingAssets (an atlas a sprite draws from);
-// "|Type" alone puts that component on it.
+// A .prefab entry may list the paths of the children the prefab holds, one a line: they are made at load ("." is the
+// prefab itself). After a path, "|Type.member=value" sets what the editor set on a component of that object: a text, a
+// number, "@file.bundle" for the component of that type on the main asset of a bundle under StreamingAssets (an atlas a
+// sprite draws from), or "@" alone for the component of that type on the same object; "|Type" alone puts that
+// component on it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -138,7 +139,7 @@ namespace UnityEngine
 					string[] parts = line.Trim().Split('|');
 					if (parts[0].Length == 0)
 						continue;
-					Transform child = go.transform.Find(parts[0]);
+					Transform child = parts[0] == "." ? go.transform : go.transform.Find(parts[0]);
 					for (int i = 1; i < parts.Length; i++)
 						SetMember(child.gameObject, parts[i]);
 				}
@@ -170,7 +171,9 @@ namespace UnityEngine
 				return;
 			}
 			object v;
-			if (value.StartsWith("@"))
+			if (value == "@")
+				v = go.GetComponent(valueType);
+			else if (value.StartsWith("@"))
 			{
 				// One asset for every reference to the same file, as the editor's references share it.
 				string path = Application.streamingAssetsPath + "/" + value.Substring(1);

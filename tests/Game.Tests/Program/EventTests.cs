@@ -50,6 +50,27 @@ public class EventTests
 	}
 
 	[Fact]
+	public void LuckyWheelSpinsToTheHostsSlotShowsTheWinAndEnds()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			// Twelve slots of 10000 gold each but the fourth, 30% of the jackpot in crystal; the spin lands there for 40000.
+			string wheel = "send 1 2 u16:100 u16:1029";
+			for (int i = 0; i < 12; i++)
+				wheel += i == 3 ? " i32:1 i32:1 i32:30" : " i32:0 i32:0 i32:10000";
+			string dump = game.Do(wheel + " u8:3 u32:40000", "frames 3");
+			Assert.Contains("sprite=redBg", GameRun.Line(dump, "/handselAnimPanel/animalPanel3/handselType"));
+			Assert.DoesNotContain("/getJackpot", dump);
+			dump = game.Do("click Image Button (startBtn)", "frames 250");
+			Assert.Contains("/handselAnimPanel/animalPanel3/getJackpot", dump);
+			Assert.Contains("sprite=get4", GameRun.Line(dump, "/handselPanel/centerPanel/num4"));
+			Assert.Contains("/handselPanel/centerPanel/lottery", dump);
+			Assert.DoesNotContain("/handselPanel", game.Do("frames 300"));
+		}
+	}
+
+	[Fact]
 	public void DailySignInShowsTheCalendarAndTheClaimedGift()
 	{
 		using (GameRun game = new GameRun())
