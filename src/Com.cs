@@ -22,7 +22,7 @@ public static class Com
 	public static float AUTO_RUN_TIME = 1.0f;
 	// Shortest time between two shots; below AUTO_RUN_TIME so auto-fire is never refused.
 	public static float BULLET_INTERVAL = 0.2f;
-	// The play guide's flag; the guide is never created, so it starts clear.
+	// Set with the play guide in a player's first game (no experience yet); the first shot or the guide's end clears it.
 	public static bool FIRST_GAME = false;
 	public static DropItemSubType smallGameType = DropItemSubType.DropItemSubType_None;
 

@@ -44,6 +44,7 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
     private int m_oldCrystal;
     private List<AddInfo> m_addInfoList;//存储正在上升的增加物
     private GlobalDef.tagUserScore m_userScore;
+    private bool m_playGuideShown = false;
 
     public void gameInfoChanged(int chairID, GameInfoChangeTypeCode typCode, object param = null)
     {
@@ -172,6 +173,13 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 						TipsConfig.instance.mInviteFpGame = false;
 						GameKernalObjects.s_guiImplMgr.m_activityPopupBtns.createForestPartyEnterBtn();
 					}
+                    // A player without any experience has never played: the play guide leads the first game, once.
+                    if ((int)param == 0 && !m_playGuideShown)
+                    {
+                        m_playGuideShown = true;
+                        Com.FIRST_GAME = true;
+                        GameKernalObjects.s_guiImplMgr.CreatePlayGuide();
+                    }
                 }
                 break;
             case GameInfoChangeTypeCode.GameHeatChanged:

@@ -271,6 +271,11 @@ public class NormalWeapon : IWeapon
         {
             GameKernalObjects.s_guiImplMgr.m_buyBulletWindow.show();
         }
+        else if (!m_gameStatics.getLocalPlayer().canShoot() && Com.FIRST_GAME && null != GameKernalObjects.s_guiImplMgr.playGuide)
+        {
+            // In the first game the guide points at the buy-coin button instead.
+            GameKernalObjects.s_guiImplMgr.playGuide.ShowBuyCoinAnim();
+        }
     }
 
     private void _shootBullet()

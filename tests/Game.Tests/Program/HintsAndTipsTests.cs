@@ -1,7 +1,8 @@
 using System;
 using Xunit;
 
-// Drop hints, the buy-coin and special-attack tips and the debug window's drop simulator, under the host (GameRun).
+// Drop hints, the buy-coin and special-attack tips, the first-game guide and the debug window's drop simulator, under the
+// host (GameRun).
 public class HintsAndTipsTests
 {
 	[Fact]
@@ -18,6 +19,25 @@ public class HintsAndTipsTests
 			dump = game.Do("send 1 2 u16:100 u16:1025 u8:1 u8:1 i32:9 u32:1 u8:0 u32:0", "frames 160", "click Image Button (balance)", "frames 10");
 			Assert.Contains("/bottomPanel/finishSpeAttack sprite=finishSpeAttack", dump);
 			Assert.DoesNotContain("recv 100 1067", game.Sent());
+		}
+	}
+
+	[Fact]
+	public void FirstGameGuidePointsAtBuyingThenAtFiringAndEndsWithTheFirstShot()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			// No experience: the player's first game.
+			Assert.Contains("/guidePanel/bg sprite=guide regional", game.Do("send 3 9 u16:2 u16:0 u32:0", "frames 30"));
+			// Out of bullets the guide prompts instead of opening the buy window.
+			string dump = game.Do("key Space", "frames 10");
+			Assert.Contains("/bottomPanel/clickMe sprite=please click me", dump);
+			Assert.DoesNotContain("/BuyBulletWindow/btnBuy100", dump);
+			dump = game.Do("click Image Button (buy coin)", "frames 10", "click btnBuy100", "frames 10");
+			Assert.Contains("/guidePanel/guideArrow", dump);
+			Assert.DoesNotContain("/clickMe", dump);
+			Assert.DoesNotContain("/mainGamePanel/playGuide", game.Do("send 1 2 u16:100 u16:1020 u16:2 i32:100", "frames 50", "key Space", "frames 60"));
 		}
 	}
 
