@@ -55,12 +55,12 @@ public class ColloctFlowerData {
 		m_raiseRank = br.ReadUInt16();
 		ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
 		ColloctFlowerTeskDetail_mono.Instance.appearLabelGroup();
+		ColloctFlowerProgress_mono.Instance.refresh();
 	}
 
 	public void gainCFReward(IPCPackageReader pkg) {
 		BinaryReader br = pkg.reader; 
-		// Each call adds to m_cfReward without clearing it, so rewards pile up across calls until
-		// one of the other gain handlers clears the list.
+		// m_cfReward holds this reward's items until they are shown; it is emptied then.
 		int mark = getRewardMark();
 		cfRewardItem second = new cfRewardItem();
 		second.ID = 15000; //疑似ID，特殊
@@ -89,6 +89,7 @@ public class ColloctFlowerData {
 			splitRewardString(reward, mark);
 		}
 		ColloctFlowerReward_mono.instance.createColloctFlowerReward(m_cfReward);
+		m_cfReward.Clear();
 		// Next the packet byte chooses task 'A' or 'B'. The char is stored in the int mark and
 		// compared with FlowerTesk.key as a character code.
 		mark = (br.ReadByte() == 1) ? 'A' : 'B';
@@ -120,6 +121,7 @@ public class ColloctFlowerData {
 				break;
 			}
 		}
+		ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
 
 	}
 	//达到第二级

@@ -23,6 +23,7 @@ public class ColloctFlowerProgress_mono : MonoBehaviour
 
     private ProgressBar m_progressBar1;                       //鲜花营第一个滑条
     private ProgressBar m_progressBar2;                       //鲜花营第二个滑条
+    private List<GameObject> m_flowerObjs;                    //当前的鲜花图标
 
     private struct SliderPosData
     {
@@ -51,7 +52,21 @@ public class ColloctFlowerProgress_mono : MonoBehaviour
         createGiftBox();
         crateLabelGroup();
         createProgress();
+        m_flowerObjs = m_teskFlower.ConvertAll(data => data.obj);
+    }
 
+    /// <summary>
+    /// 收到鲜花数据后刷新：旧的鲜花图标换成新的，滑条移到新的数量
+    /// </summary>
+    public void refresh()
+    {
+        foreach (GameObject obj in m_flowerObjs)
+        {
+            Destroy(obj);
+        }
+        calculateSiderPos();
+        createCurFlowewr();
+        m_flowerObjs = m_teskFlower.ConvertAll(data => data.obj);
     }
 
     void Update()

@@ -23,12 +23,18 @@ public class SocketFrameProcessor : GameMessageProcessor
 
 	// The scene has come: the local player's chair is told, with its user data (subscribers read the param as tagUserData).
 	// Its body starts with the room's cell score (int32; no layout for it is named anywhere, this one is chosen here),
-	// which picks the pusher table that PrefabedScene builds.
+	// which picks the pusher table that PrefabedScene builds, then the room's daily bullet allowance and what of it has
+	// been bought today (int32 each; the buy window of the cell-score-10 room reads them).
 	private void processScene(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
 	{
 		if (pkg.remaining >= 4)
 		{
 			m_gameStatics.cellScore = pkg.reader.ReadInt32();
+		}
+		if (pkg.remaining >= 8)
+		{
+			m_gameStatics.NotiveBulletMax = pkg.reader.ReadInt32();
+			m_gameStatics.CurNotiveBullet = pkg.reader.ReadInt32();
 		}
 		m_gameStatics.sceneRecieved = true;
 		PlayerInfo local = m_gameStatics.getLocalPlayer();
@@ -43,7 +49,8 @@ public class SocketFrameProcessor : GameMessageProcessor
 		m_gameStatics.invokePlayerInfoSubscribers(m_gameStatics.mechairID, GameInfoChangeTypeCode.ChatMessage, message);
 	}
 
-	// CMD_GF_Message: type, length, then that many bytes of text. Nothing in the game shows it, so it is logged.
+	// CMD_GF_Message: type, length, then that many bytes of text. The type's bits: SMT_GLOBAL goes to the notice marquee,
+	// SMT_EJECT pops up a message box, SMT_CLOSE_GAME ends the game (once the box is confirmed, if there is one).
 	private void processMessage(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)
 	{
 		GlobalFrame.CMD_GF_Message message = new GlobalFrame.CMD_GF_Message();
@@ -51,6 +58,27 @@ public class SocketFrameProcessor : GameMessageProcessor
 		message.wMessageLength = pkg.reader.ReadUInt16();
 		message.szContent = MemoryUtil.readString(pkg.reader, System.Math.Min(message.wMessageLength, pkg.remaining));
 		Debug.Log(string.Format("system message (type 0x{0:x}): {1}", message.wMessageType, message.szContent));
+
+		bool closeGame = (message.wMessageType & GlobalFrame.SMT_CLOSE_GAME) != 0;
+		if ((message.wMessageType & GlobalFrame.SMT_GLOBAL) != 0)
+		{
+			NoticeManager.instance.addNotice(message.szContent);
+		}
+		if ((message.wMessageType & GlobalFrame.SMT_EJECT) != 0)
+		{
+			GameKernalObjects.guiManager.showMessageBox("系统消息", message.szContent, NGUIMessageBox_mono.MessageBoxButtonMode.OK,
+				delegate
+				{
+					if (closeGame)
+					{
+						GameLogicUtil.QuitGame(true);
+					}
+				}, "确定", null, null);
+		}
+		else if (closeGame)
+		{
+			GameLogicUtil.QuitGame(true);
+		}
 	}
 
 	private void processGift(ushort mainCmd, ushort subCmd, IPCPackageReader pkg)

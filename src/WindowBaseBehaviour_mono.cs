@@ -3,7 +3,8 @@ using System.Collections.Generic;
 using UnityEngine;
 
 // Base of the game's windows. A window registers itself with the GUI manager under its id, loads the resources that the
-// top-element config lists for it, builds itself (windowResLoadComplete) and then stays hidden until shown. A hidden window
+// top-element config lists for it and stays hidden until shown; it builds itself (windowResLoadComplete) when it is first
+// shown, so that it reads the room and the local player as they are then. A hidden window
 // keeps its own object active, so its scripts still run (the team event opens itself from its Update); the children that
 // were showing are put away, and come back on show.
 // show(): children back, onWindowShowBefore, onFirstShow the first time, onShow, the fade, onWindowShowAfter.
@@ -15,6 +16,7 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 	private const int THEME_ID = 0;
 
 	private ObjectFading m_fading;
+	private bool m_loaded;
 	private bool m_built;
 	private bool m_hide = true;
 	private bool m_firstShow = true;
@@ -42,15 +44,14 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 		loader.startLoad(assets ?? new ArrayList(), new ResSubscriber(this, loader));
 	}
 
-	// Builds the window; it runs on the active window once its resources have loaded, after the subclass's Awake.
+	// Builds the window; it runs on the active window at its first show, once its resources have loaded.
 	protected virtual void windowResLoadComplete()
 	{
 	}
 
 	private void resLoaded()
 	{
-		windowResLoadComplete();
-		m_built = true;
+		m_loaded = true;
 		if (m_hide)
 		{
 			putChildrenAway();
@@ -66,7 +67,7 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 		if (m_hide)
 		{
 			m_hide = false;
-			if (m_built)
+			if (m_loaded)
 			{
 				doShow();
 			}
@@ -104,6 +105,11 @@ public abstract class WindowBaseBehaviour_mono : GameBehaviour
 
 	private void doShow()
 	{
+		if (!m_built)
+		{
+			windowResLoadComplete();
+			m_built = true;
+		}
 		if (m_childrenAway != null)
 		{
 			foreach (GameObject child in m_childrenAway)

@@ -42,7 +42,8 @@ public static class NGUITools
 	{
 		int depth = CalculateNextDepth(go);
 		GameObject child = AddChild(go);
-		child.name = typeof(T).Name;
+		// As NGUI names a new widget: its type without the "UI" prefix ("Label", "Sprite").
+		child.name = typeof(T).Name.StartsWith("UI") ? typeof(T).Name.Substring(2) : typeof(T).Name;
 		T widget = child.AddComponent<T>();
 		widget.depth = depth;
 		child.transform.localScale = new Vector3(100f, 100f, 1f);

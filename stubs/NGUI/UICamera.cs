@@ -9,12 +9,15 @@ public class UICamera : MonoBehaviour
 	// -1 left, -2 right, -3 middle mouse button.
 	public static int currentTouchID = -1;
 	public static GameObject hoveredObject;
+	// The object that a drag pressed, and where the pointer was when it last dragged it.
+	static GameObject s_pressed;
+	static Vector3 s_dragFrom;
 
 	static UICamera()
 	{
 		PlayerLoop.ResetStatics += delegate
 		{
-			mSel = hoveredObject = null;
+			mSel = hoveredObject = s_pressed = null;
 			currentTouchID = -1;
 			UIInput.selection = null;
 		};
@@ -87,18 +90,42 @@ public class UICamera : MonoBehaviour
 		return true;
 	}
 
-	// A left-button drag on go: pressed, moved by delta, released (no click). False if go takes no events.
+	// A left-button drag on go: the button goes down on it (if it is not pressed already) and go is moved by delta. The press is
+	// held: each move of the pointer (Input.mousePosition) drags go on, and the button's release ends the press (no click).
+	// False if go takes no events.
 	public static bool Drag(GameObject go, Vector2 delta)
 	{
 		if (!IsClickable(go))
 			return false;
 		Hover(go);
 		currentTouchID = -1;
-		Notify(go, "OnPress", true);
-		selectedObject = go;
+		if (s_pressed != go)
+		{
+			Notify(go, "OnPress", true);
+			selectedObject = go;
+			s_pressed = go;
+		}
+		Input.SimulateMouse(Input.mousePosition.x, Input.mousePosition.y, true);
+		s_dragFrom = Input.mousePosition;
 		Notify(go, "OnDrag", delta);
-		Notify(go, "OnPress", false);
-		currentTouchID = -1;
 		return true;
+	}
+
+	void Update()
+	{
+		if (s_pressed == null)
+			return;
+		GameObject pressed = s_pressed;
+		if (!Input.GetMouseButton(0))
+		{
+			s_pressed = null;
+			Notify(pressed, "OnPress", false);
+		}
+		else if (Input.mousePosition != s_dragFrom)
+		{
+			Vector3 delta = Input.mousePosition - s_dragFrom;
+			s_dragFrom = Input.mousePosition;
+			Notify(pressed, "OnDrag", new Vector2(delta.x, delta.y));
+		}
 	}
 }

@@ -22,6 +22,10 @@ public static class PlayerScene
 		main.AddComponent<DEBUG_CoinConsumption>().enabled = false;
 		main.AddComponent<CamEffectMgr>();
 
+		// The scene's light, which the debug button "Toggle Lights" switches.
+		GameObject light = Inactive("Directional light", null);
+		light.AddComponent<Light>();
+
 		GameObject gres = Inactive("Gres", null);
 		gres.AddComponent<Gres>();
 
@@ -30,6 +34,7 @@ public static class PlayerScene
 
 		ngui.SetActive(true);
 		main.SetActive(true);
+		light.SetActive(true);
 		gres.SetActive(true);
 		entry.SetActive(true);
 		return entry;

@@ -197,6 +197,8 @@ public static class Program
 		}
 		foreach (string text in GUI.drawnThisFrame)
 			sb.Append("gui \"").Append(text.Replace("\n", "\\n")).AppendLine("\"");
+		if (GL.linesThisFrame > 0)
+			sb.Append("gl lines ").Append(GL.linesThisFrame).AppendLine();
 		sb.AppendLine("end dump");
 		Console.Write(sb.ToString());
 	}

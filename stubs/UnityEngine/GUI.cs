@@ -24,6 +24,7 @@ namespace UnityEngine
 		static void Reset()
 		{
 			drawnThisFrame.Clear();
+			GL.s_vertices = 0;
 			s_pendingPress = s_press = s_pendingText = s_typed = null;
 			s_fields = 0;
 			s_pendingField = s_typedField = s_focusedField = -1;
@@ -33,6 +34,7 @@ namespace UnityEngine
 		static void BeginFrame()
 		{
 			drawnThisFrame.Clear();
+			GL.s_vertices = 0;
 			s_press = s_pendingPress;
 			s_pendingPress = null;
 			s_typed = s_pendingText;
@@ -115,15 +117,19 @@ namespace UnityEngine
 		public static GUILayoutOption MaxWidth(float maxWidth) { return new GUILayoutOption(); }
 	}
 
-	// Low-level drawing: nothing is drawn in the stand-in.
+	// Low-level drawing: nothing is drawn in the stand-in; the lines of a frame are counted for the screen dump.
 	public static class GL
 	{
 		public const int LINES = 1;
+		internal static int s_vertices;
+
+		// The lines drawn in the last frame (stand-in only).
+		public static int linesThisFrame { get { return s_vertices / 2; } }
 		public static void LoadOrtho() { }
 		public static void Begin(int mode) { }
 		public static void End() { }
 		public static void Color(Color c) { }
-		public static void Vertex(Vector3 v) { }
-		public static void Vertex3(float x, float y, float z) { }
+		public static void Vertex(Vector3 v) { s_vertices++; }
+		public static void Vertex3(float x, float y, float z) { s_vertices++; }
 	}
 }

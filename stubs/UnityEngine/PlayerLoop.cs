@@ -64,6 +64,7 @@ namespace UnityEngine
 			CallAll("LateUpdate");
 			ProcessDestroys();
 			BeforeGUI?.Invoke();
+			PostRender();
 			CallAll("OnGUI");
 			RunCoroutines(true);
 			ProcessDestroys();
@@ -110,6 +111,14 @@ namespace UnityEngine
 			foreach (MonoBehaviour b in LiveBehaviours())
 				if (b.m_onEnabled && !b.m_destroyed)
 					Messages.Call(b, message);
+		}
+
+		// The cameras have drawn: OnPostRender to the behaviours on each camera's object.
+		static void PostRender()
+		{
+			foreach (MonoBehaviour b in LiveBehaviours())
+				if (b.m_onEnabled && !b.m_destroyed && b.gameObject.m_components.Exists(c => c is Camera))
+					Messages.Call(b, "OnPostRender");
 		}
 
 		static void RunStarts()

@@ -28,6 +28,12 @@ public class CollectFlowerTests
 			Assert.Contains("/FlowerDetail/tesk1 label=\"[5f5f5f]收集4枚欧洲印花  [ff00ff][12/30]\"", dump);
 			Assert.Contains("/FlowerDetail/curRank label=\"17\"", dump);
 			Assert.Contains("/FlowerDetail/frontNums label=\"16\"", dump);
+			// The task flowers: odd keys ride their task's bar, even keys stand above it.
+			Assert.Contains("/FlowerDetail/flowerSlider1/flower101 sprite=flower101", dump);
+			Assert.Contains("/FlowerDetail/flower104 sprite=flower104", dump);
+			// Task A's progress.
+			dump = game.Do("send 1 2 u16:100 u16:1403 u8:1 u8:14 u8:0", "frames 2");
+			Assert.Contains("/FlowerDetail/tesk1 label=\"[5f5f5f]收集4枚欧洲印花  [ff00ff][14/30]\"", dump);
 			Assert.Contains("/cfDeclareP/cfDeclare1", game.Do("click checkBtn2", "frames 5"));
 			dump = game.Do("click curbtn1", "frames 10");
 			Assert.Contains("/FlowerAchievement/leftPageNum label=\"第 1 页\"", dump);
@@ -47,6 +53,8 @@ public class CollectFlowerTests
 			string dump = game.Do("send 1 2 u16:100 u16:1402 u8:1 u8:102 u8:5 u8:0 u8:1 u8:4 str4:ABCD u8:30 u8:13", "frames 60");
 			Assert.Contains("/RewardPlane/label1 label=\"[ff00ff]获得 法国 印花:5个\"", dump);
 			Assert.Contains("/FlowerDetail/tesk1 label=\"[5f5f5f]ABC  [ff00ff][13/30]\"", dump);
+			// A second reward (3 of 108) credits only its own stamps.
+			game.Do("send 1 2 u16:100 u16:1402 u8:1 u8:108 u8:3 u8:0 u8:1 u8:4 str4:ABCD u8:30 u8:14", "frames 60");
 			dump = game.Do("click curbtn1", "frames 10");
 			string[] lines = dump.Split('\n');
 			int i = Array.FindIndex(lines, l => l.Contains("/flower102_S sprite=flower102"));

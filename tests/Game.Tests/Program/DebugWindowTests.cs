@@ -30,6 +30,10 @@ public class DebugWindowTests
 			// "Other test" plays the item-get animation (drawn by the AUI stage) with a sample drop: 1000 crystals first.
 			string shown = game.Do("gui Other test", "frames 60");
 			Assert.Contains("gui \"1000水晶\"", shown);
+
+			Assert.Equal("", GameRun.Line(game.Do("gui Toggle Lights", "frames 2"), "/Directional light"));
+			// The coin chart samples once a second and draws over the main camera.
+			Assert.Contains("gl lines ", game.Do("gui Toggle Coin Chart", "frames 70"));
 		}
 	}
 }

@@ -97,8 +97,11 @@ public class EventTests
 		{
 			game.Boot();
 			Assert.DoesNotContain("/SelectedHeadPanel(panel)/btnPanda", game.Do("frames 30"));
-			string dump = game.Do("send 1 2 u16:100 u16:1217 i32:0 i32:0 u8:1", "frames 260");
+			string dump = game.Do("send 1 2 u16:100 u16:1217 i32:0 i32:7 u8:1", "frames 260");
 			Assert.Contains("/SelectedHeadWindow/SelectedHeadPanel(panel)/btnPanda", dump);
+			// Picking the horse's team: the entry button shows the kills.
+			dump = game.Do("click btnHorse", "frames 5", "click wSureHorseBtn1", "frames 5");
+			Assert.Contains("label=\"[ffff00]7\"", GameRun.Line(dump, "/horsehead1/Label"));
 		}
 	}
 

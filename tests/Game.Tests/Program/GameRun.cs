@@ -49,16 +49,16 @@ public sealed class GameRun : IDisposable
 	}
 
 	// Boots: frames until the ready packet has come, then the host's room (its server id), local user (chair 2) and scene
-	// of that cell score.
-	public string Boot(int cellScore = 2000, int serverId = 300)
+	// of that cell score (sceneFields: the scene body's other fields). Returns all that the Player printed.
+	public string Boot(int cellScore = 2000, int serverId = 300, string sceneFields = "")
 	{
 		string output = "";
 		for (int i = 0; i < 30 && !Sent().Contains("recv 65535 65535"); i++)
-			output = Do("frames 10");
+			output += Do("frames 10");
 		Assert.Contains("recv 65535 65535", Sent());
 		return output + Do("send 2 1 u32:7001 u16:1 u16:2 u16:200 u16:" + serverId + " u16:1 u16:4 u8:0 bytes:000000 u32:0 str32:pusher str32:room",
 			"send 3 1 u32:7001 u16:2 u16:1 str32:p7001 str32:小明 i32:500000 i32:30 f64:1.5",
-			"send 1 2 u16:101 u16:101 i32:" + cellScore, "frames 200");
+			"send 1 2 u16:101 u16:101 i32:" + cellScore + sceneFields, "frames 200");
 	}
 
 	// Each "send" line goes through the host side and is given frames until the game has taken it; other lines go to the

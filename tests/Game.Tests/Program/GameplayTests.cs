@@ -45,6 +45,21 @@ public class GameplayTests
 	}
 
 	[Fact]
+	public void TheTenRoomSellsOnlyWhatIsLeftOfItsDailyAllowance()
+	{
+		using (GameRun game = new GameRun())
+		{
+			// 1000 bullets a day, 800 bought today.
+			game.Boot(10, 300, " i32:1000 i32:800");
+			string dump = game.Do("click Image Button (buy coin)", "frames 10");
+			Assert.Contains("label=\"当前可购买代币数量为200枚,每日刷新。", GameRun.Line(dump, "/IntroLab"));
+			Assert.Contains("collider=off", GameRun.Line(dump, "/btnBuy300"));
+			game.Do("click btnBuy100", "frames 5");
+			Assert.Contains("recv 100 1002 6400000000000000", game.Sent());
+		}
+	}
+
+	[Fact]
 	public void SuperCannonTakesOverAndHandsBack()
 	{
 		using (GameRun game = new GameRun())

@@ -58,6 +58,24 @@ public class LotteryTests
 	}
 
 	[Fact]
+	public void ManualTicketIsFinishedByScratchingItsCover()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			game.Do(Open, Level3, "frames 5", "mouse 850 80", "drag wihteMask(Control) 1 1", "frames 5");
+			game.Do(Result, "frames 5");
+			// The button stays down while the pointer crosses the card (x 840-1096, y 70-326 on the screen), 18 pixels a step.
+			for (int y = 80; y < 134; y += 18)
+				for (int x = 850; x < 1090; x += 18)
+					game.Do("mouse " + x + " " + y, "frames 1");
+			game.Do("mouse 1000 200 up", "frames 5");
+			Assert.Equal(1, Count(game, 1075));
+			Assert.Contains("/LotteryResult(panel)/BB", game.Do("frames 5"));
+		}
+	}
+
+	[Fact]
 	public void TenTicketsAreAskedOneAfterAnother()
 	{
 		using (GameRun game = new GameRun())

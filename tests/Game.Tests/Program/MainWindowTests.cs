@@ -37,13 +37,33 @@ public class MainWindowTests
 		using (GameRun game = new GameRun())
 		{
 			game.Boot();
-			Assert.Contains("label=\"100代币\"", game.Do("click Image Button (buy coin)", "frames 10"));
+			// Built at the first show: the costs of the room's cell score (2000 x 100 x 1.02).
+			Assert.Contains("/coinItem1_lbCost label=\"消耗 204000 金币\"", game.Do("click Image Button (buy coin)", "frames 10"));
 			Assert.Contains("/CornucopiaWindow/syntheBtn", game.Do("click Image Button (compose)", "frames 10"));
 			Assert.Contains("/OptionsWindow/title label=\"游戏设置\"", game.Do("click Image Button (setting)", "frames 10"));
 			Assert.Contains("/HelpWindow/lbPage label=\"1/4\"", game.Do("click Image Button (help)", "frames 10"));
 			Assert.Contains("/RankingFunction/lbLoading", game.Do("click Image Button (Ranking)", "frames 10"));
 			Assert.Contains("OpenURL: http://", game.Do("click Image Button (rankings)", "frames 2"));
-			Assert.Contains("/quickLevelUpWindow/viewTwo/giftPrice", game.Do("click Image Button (recharge)", "frames 10"));
+			Assert.Contains("/viewTwo/GameKCoin label=\"[ffff00]当前拥有K币：1.5\"", game.Do("click Image Button (recharge)", "frames 10"));
+		}
+	}
+
+	[Fact]
+	public void SystemMessagesGoToTheMarqueeTheMessageBoxAndCloseTheGame()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			string dump = game.Do("send 1 2 u16:101 u16:300 u16:4 u16:9 str9:今晚维护", "frames 5");
+			Assert.Contains("/topPanel/notice label=\"今晚维护\"", dump);
+			dump = game.Do("send 1 2 u16:101 u16:300 u16:2 u16:9 str9:欢迎光临", "frames 5");
+			Assert.Contains("/lbMainContent label=\"欢迎光临\"", dump);
+			Assert.Equal("", GameRun.Line(game.Do("click messageBoxBtnOK", "frames 30"), "/lbMainContent"));
+			// Closing the game waits for the box's OK.
+			game.Do("send 1 2 u16:101 u16:300 u16:4098 u16:5 str5:停服", "frames 5");
+			Assert.False(game.Exited);
+			game.Do("click messageBoxBtnOK", "frames 5");
+			Assert.True(game.Exited);
 		}
 	}
 

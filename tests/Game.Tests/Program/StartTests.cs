@@ -19,6 +19,8 @@ public class StartTests
 			Assert.Contains("playerName label=\"小明\"", booted);
 			Assert.Equal("", GameRun.Line(booted.Substring(booted.LastIndexOf("dump frame")), "/loadingPanel/loadingBg"));
 			Assert.Contains("/pfPullpar2000(Clone)/pullpar", booted);
+			// No window is built before the room and the local player are known.
+			Assert.DoesNotContain("Exception", first + booted);
 			string sent = game.Sent();
 			Assert.True(sent.IndexOf("recv 65535 65535") < sent.IndexOf("recv 65535 65534"));
 		}
