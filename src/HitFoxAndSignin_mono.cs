@@ -444,8 +444,8 @@ public class HitFoxAndSignin_mono:MonoBehaviour
 			if(today[0]=="0")
 			{
 				m_btnLabel3.text=today[1].ToString()+"金币";
-				// labelstr keeps the last hovered tooltip, and createTipUI shows it in the reward
-				// popup.
+				// labelstr keeps the last hovered tooltip; createTipUI shows it in the reward popup
+				// only when the claimed gift has no tooltip of its own.
 				labelstr=m_btnLabel3.text;
 			}
 		};

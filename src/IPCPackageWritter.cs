@@ -33,22 +33,20 @@ public class IPCPackageWritter
 	// Writes one value in its own width; only the plain number types, bool and byte arrays have a wire form.
 	public void write<T>(T value)
 	{
-		switch ((object)value)
-		{
-			case bool v: writer.Write(v); break;
-			case byte v: writer.Write(v); break;
-			case sbyte v: writer.Write(v); break;
-			case short v: writer.Write(v); break;
-			case ushort v: writer.Write(v); break;
-			case int v: writer.Write(v); break;
-			case uint v: writer.Write(v); break;
-			case long v: writer.Write(v); break;
-			case ulong v: writer.Write(v); break;
-			case float v: writer.Write(v); break;
-			case double v: writer.Write(v); break;
-			case byte[] v: writer.Write(v); break;
-			default: throw new ArgumentException("IPCPackageWritter cannot write a " + typeof(T).Name);
-		}
+		object boxed = value;
+		if (boxed is bool) writer.Write((bool)boxed);
+		else if (boxed is byte) writer.Write((byte)boxed);
+		else if (boxed is sbyte) writer.Write((sbyte)boxed);
+		else if (boxed is short) writer.Write((short)boxed);
+		else if (boxed is ushort) writer.Write((ushort)boxed);
+		else if (boxed is int) writer.Write((int)boxed);
+		else if (boxed is uint) writer.Write((uint)boxed);
+		else if (boxed is long) writer.Write((long)boxed);
+		else if (boxed is ulong) writer.Write((ulong)boxed);
+		else if (boxed is float) writer.Write((float)boxed);
+		else if (boxed is double) writer.Write((double)boxed);
+		else if (boxed is byte[]) writer.Write((byte[])boxed);
+		else throw new ArgumentException("IPCPackageWritter cannot write a " + typeof(T).Name);
 	}
 
 	// The whole package (command head and body) as it goes on the wire.

@@ -33,10 +33,6 @@ public class LoadHandselGame
 	}
 
 	/// <summary>
-	/// Called when the entry animation ends: the game is on from here, and the listeners close what
-	/// must not stay over the wheel.
-	/// </summary>
-	/// <summary>
 	/// The host's wheel (type, wheel kind and amount of each slot), the slot the spin lands on and what it wins:
 	/// firing stops while the entry effect plays.
 	/// </summary>
@@ -50,6 +46,10 @@ public class LoadHandselGame
 		enter.transform.parent = GameKernalObjects.s_nguiCamera.transform;
 	}
 
+	/// <summary>
+	/// Called when the entry animation ends: the game is on from here, and the listeners close what
+	/// must not stay over the wheel.
+	/// </summary>
 	public void StartHandselGame()
 	{
 		s_IsEnable = true;

@@ -121,6 +121,7 @@
                     XMLUtil.getXMLFromAssetBundle(assetBundle, "levelExp"));
                 BagSyntheManager.instance.initialize(XMLUtil.getXMLFromAssetBundle(assetBundle, "BagSynthe"));
                 BagLuckyDrawManager.instance.initialize(XMLUtil.getXMLFromAssetBundle(assetBundle, "BagLuckyDraw"));
+                WordFilter.initialize(XMLUtil.getXMLFromAssetBundle(assetBundle, "wordFilter"));
 
                 //森林派对
                 FpMonsterManager.instance.initialize(XMLUtil.getXMLFromAssetBundle(assetBundle, "FpmonsterConfig"));
@@ -134,6 +135,7 @@
                     XMLUtil.getXMLFromFile("Assets/RawAssets/Config/levelExp.bytes"));
                 BagSyntheManager.instance.initialize(XMLUtil.getXMLFromFile("Assets/RawAssets/Config/BagSynthe.bytes"));
                 BagLuckyDrawManager.instance.initialize(XMLUtil.getXMLFromFile("Assets/RawAssets/Config/BagLuckyDraw.bytes"));
+                WordFilter.initialize(XMLUtil.getXMLFromFile("Assets/RawAssets/Config/wordFilter.bytes"));
 
                 //森林派对
                 FpMonsterManager.instance.initialize(XMLUtil.getXMLFromFile("Assets/RawAssets/Config/FpMonsterConfig.bytes"));

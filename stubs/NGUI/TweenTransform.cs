@@ -1,4 +1,4 @@
-// Stand-in for the NGUI UI plug-in's transform tweens TweenPosition, TweenScale and the project's TweenEulerAngles (NGUI 2.x),
+// Stand-in for the NGUI UI plug-in's transform tweens TweenPosition and TweenScale (NGUI 2.x),
 // each moves a local transform value from 'from' to 'to' by the tween's factor.
 using UnityEngine;
 
@@ -16,12 +16,4 @@ public class TweenScale : UITweener
 	public Vector3 to = Vector3.one;
 
 	protected override void OnUpdate(float factor, bool isFinished) { transform.localScale = from + (to - from) * factor; }
-}
-
-public class TweenEulerAngles : UITweener
-{
-	public Vector3 from;
-	public Vector3 to;
-
-	protected override void OnUpdate(float factor, bool isFinished) { transform.localEulerAngles = from + (to - from) * factor; }
 }

@@ -1,4 +1,4 @@
-// Stand-in for the NGUI UI plug-in's TweenAlpha and TweenColor, and the project's TweenClipping and TweenAnchorOffset (NGUI 2.x), tweens of widget and panel values.
+// Stand-in for the NGUI UI plug-in's TweenAlpha and TweenColor (NGUI 2.x), tweens of widget and panel values.
 using UnityEngine;
 
 public class TweenAlpha : UITweener
@@ -60,39 +60,5 @@ public class TweenColor : UITweener
 		}
 		foreach (UIWidget cw in GetComponentsInChildren<UIWidget>(true))
 			cw.color = c;
-	}
-}
-
-// Tweens the clip window size (x: width, y: height) of the object's UIPanel.
-public class TweenClipping : UITweener
-{
-	public Vector3 from;
-	public Vector3 to;
-
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		UIPanel p = GetComponent<UIPanel>();
-		if (p == null)
-			return;
-		Vector3 v = from + (to - from) * factor;
-		Vector4 cr = p.clipRange;
-		p.clipRange = new Vector4(cr.x, cr.y, v.x, v.y);
-	}
-}
-
-// Tweens the relative offset (x, y) of a UIAnchor.
-public class TweenAnchorOffset : UITweener
-{
-	public UIAnchor target;
-	public Vector3 from;
-	public Vector3 to;
-
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		if (target != null)
-		{
-			Vector3 v = from + (to - from) * factor;
-			target.relativeOffset = new Vector2(v.x, v.y);
-		}
 	}
 }

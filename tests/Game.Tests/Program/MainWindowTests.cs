@@ -89,9 +89,10 @@ public class MainWindowTests
 		{
 			game.Boot();
 			// The chat button blinks for 15 s after the start, taking clicks only every other half second.
-			game.Do("frames 460", "click Image Button (chat)", "frames 5", "type 你好", "frames 1", "key Return", "frames 3");
+			game.Do("frames 460", "click Image Button (chat)", "frames 5", "type 你好外挂", "frames 1", "key Return", "frames 3");
 			IPCPackageReader chat = game.received.Single(p => p.mainCmd == 100 && p.subCmd == 1012);
-			Assert.Contains("c4e3bac3", HostCommands.Format(chat));
+			// A word of the word list goes out masked, a star a character: 你好**.
+			Assert.Contains("c4e3bac32a2a00", HostCommands.Format(chat));
 			string dump = game.Do("send 1 2 u16:101 u16:200 i32:0 str32:小红 str256:大家好", "frames 5");
 			Assert.Contains("大家好", GameRun.Line(dump, "/chatTextArea/lbChatArea"));
 		}

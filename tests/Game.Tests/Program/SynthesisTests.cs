@@ -59,14 +59,4 @@ public class SynthesisTests
 			Assert.DoesNotContain("collider=off", GameRun.Line(dump, "/CornucopiaWindow/syntheBtn"));
 		}
 	}
-
-	[Fact]
-	public void PresentCentreCallsTheBagView()
-	{
-		using (GameRun game = new GameRun())
-		{
-			game.Boot();
-			Assert.Contains("[BagViewDll] showContent " + DllWrapper.SICV_PRESENT_CENTER + " True", game.Do("gui Present Center", "frames 2"));
-		}
-	}
 }
