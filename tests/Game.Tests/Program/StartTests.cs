@@ -17,7 +17,9 @@ public class StartTests
 			string booted = game.Boot(2000);
 			Assert.Contains("/pfMainPanel(Clone)/mainGamePanel/bottomPanel/Image Button (buy coin)", booted);
 			Assert.Contains("playerName label=\"小明\"", booted);
-			Assert.Equal("", GameRun.Line(booted.Substring(booted.LastIndexOf("dump frame")), "/loadingPanel/loadingBg"));
+			string last = booted.Substring(booted.LastIndexOf("dump frame"));
+			Assert.Equal("", GameRun.Line(last, "/loadingPanel/loadingBg"));
+			Assert.Equal("", GameRun.Line(last, "/colloctFlowerWindow/topPlane"));
 			Assert.Contains("/pfPullpar2000(Clone)/pullpar", booted);
 			// No window is built before the room and the local player are known.
 			Assert.DoesNotContain("Exception", first + booted);
