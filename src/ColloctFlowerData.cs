@@ -53,9 +53,12 @@ public class ColloctFlowerData {
 		readFlowerTesk(br);
 		m_curRank = br.ReadUInt16();
 		m_raiseRank = br.ReadUInt16();
-		ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
-		ColloctFlowerTeskDetail_mono.Instance.appearLabelGroup();
-		ColloctFlowerProgress_mono.Instance.refresh();
+		// Before the window's panels are made the data is only kept; they show it when they are made.
+		if(null != ColloctFlowerTeskDetail_mono.Instance) {
+			ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
+			ColloctFlowerTeskDetail_mono.Instance.appearLabelGroup();
+			ColloctFlowerProgress_mono.Instance.refresh();
+		}
 	}
 
 	public void gainCFReward(IPCPackageReader pkg) {
@@ -121,8 +124,9 @@ public class ColloctFlowerData {
 				break;
 			}
 		}
-		ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
-
+		if(null != ColloctFlowerTeskDetail_mono.Instance) {
+			ColloctFlowerTeskDetail_mono.Instance.appearCurTesk();
+		}
 	}
 	//达到第二级
 	public void gainCF2SReward(IPCPackageReader pkg) {		

@@ -34,6 +34,12 @@ public class ColloctFlowerTeskDetail_mono : MonoBehaviour
         // right after the component is added.
         resLoadComplete();
         gameObject.AddComponent<ColloctFlowerProgress_mono>();
+        // The activity's data that came before the panels were made (1401, 1403).
+        if (ColloctFlowerData.instance.flowerTesk.Count > 1)
+        {
+            appearCurTesk();
+            appearLabelGroup();
+        }
     }
 
     // Update is called once per frame

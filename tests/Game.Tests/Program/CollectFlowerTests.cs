@@ -13,9 +13,11 @@ public class CollectFlowerTests
 	static string Open(GameRun game)
 	{
 		game.Boot();
-		// The window's panels are built when its book animation first finishes.
-		game.Do("click colloctFlowerBtn", "frames 60");
-		return game.Do(Init, "frames 10");
+		// The server sends the activity's data when it chooses, here before the window was ever opened (and a task's
+		// progress); the window's panels, built when its book animation first finishes, show what has come.
+		game.Do(Init, "frames 2");
+		game.Do("send 1 2 u16:100 u16:1403 u8:0 u8:7 u8:0", "frames 2");
+		return game.Do("click colloctFlowerBtn", "frames 60");
 	}
 
 	[Fact]
@@ -26,6 +28,7 @@ public class CollectFlowerTests
 			string dump = Open(game);
 			Assert.Contains("/FlowerDetail/playName label=\"小明\"", dump);
 			Assert.Contains("/FlowerDetail/tesk1 label=\"[5f5f5f]收集4枚欧洲印花  [ff00ff][12/30]\"", dump);
+			Assert.Contains("[ff00ff][7/40]\"", GameRun.Line(dump, "/FlowerDetail/tesk2"));
 			Assert.Contains("/FlowerDetail/curRank label=\"17\"", dump);
 			Assert.Contains("/FlowerDetail/frontNums label=\"16\"", dump);
 			// The task flowers: odd keys ride their task's bar, even keys stand above it.

@@ -96,7 +96,8 @@ public class EventTests
 		using (GameRun game = new GameRun())
 		{
 			game.Boot();
-			Assert.DoesNotContain("/SelectedHeadPanel(panel)/btnPanda", game.Do("frames 30"));
+			// The team event waits while the daily drop window (a user's first arrival of the day) holds the mouse.
+			Assert.DoesNotContain("/SelectedHeadPanel(panel)/btnPanda", game.Do("click pullparDropWindow/btnConfirm", "frames 30"));
 			string dump = game.Do("send 1 2 u16:100 u16:1217 i32:0 i32:7 u8:1", "frames 260");
 			Assert.Contains("/SelectedHeadWindow/SelectedHeadPanel(panel)/btnPanda", dump);
 			// Picking the horse's team: the entry button shows the kills.

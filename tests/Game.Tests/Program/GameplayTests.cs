@@ -19,7 +19,8 @@ public class GameplayTests
 		using (GameRun game = new GameRun())
 		{
 			game.Boot();
-			game.Do(Bullets300, "frames 50", "key Space", "frames 5");
+			// The daily drop window (a user's first arrival of the day) holds the mouse until it is closed.
+			game.Do("click pullparDropWindow/btnConfirm", Bullets300, "frames 50", "key Space", "frames 5");
 			Assert.Equal(1, Shots(game));
 			Assert.Contains("/bulletContainer/pfCoin(Clone)", game.Do("frames 1"));
 			game.Do("mouse 500 300 down", "frames 10", "mouse 500 300 up", "frames 3");
