@@ -63,9 +63,10 @@ public class BossAppearAndDisAppaer : Ihint
         m_rightRotTweener.Reset();
         m_rightRotTweener.Play(true);
 
-        // Counts 4 to 0. Digit 4 shows first from the sprite set in OnInit, and later ticks swap
+        // Counts 4 to 0. Digit 4 is set here first, and later ticks swap
         // the sprite.
         m_index = 4;
+        SetSpriteByIndex();
         m_foreScaleTweener.to = new Vector3(35f, 43f, 1f);
         m_foreScaleTweener.from = m_foreScaleTweener.to * 1.5f;
         m_foreScaleTweener.duration = 1f;
