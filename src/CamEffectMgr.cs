@@ -45,8 +45,8 @@ public class CamEffectMgr : MonoBehaviour
     private void hitScreen()
     {
         var atlas = SpriteAtlasManager.instance.getAtlas(100);
-        // Each hit creates a new overlay and overwrites m_background, so if hits come within five
-        // seconds of each other, the earlier coroutine's fade and Destroy act on the newer sprite.
+        // Each hit creates a new overlay and overwrites m_background; each coroutine keeps its own
+        // overlay, so its fade and Destroy act only on that sprite.
         m_background = NGUIComponentFactory.createSprite<UISprite>(m_panel, "Sprite (break_camera)", atlas, "break_camera", new Vector3(512.0f, 512.0f, 0.0f), new Vector3(0.0f, 80.0f), UIWidget.Pivot.Center, true);
         Com.Assert(m_background != null, "background == null");
         base.StartCoroutine(waitToPlay());
@@ -55,9 +55,10 @@ public class CamEffectMgr : MonoBehaviour
 
     private IEnumerator waitToPlay()
     {
+        var background = m_background;
         // The cracked glass stays fully visible for four seconds and then fades.
         yield return new WaitForSeconds(4f);
-        m_fading = m_background.AddComponent<TweenAlpha>();
+        m_fading = background.AddComponent<TweenAlpha>();
         m_fading.from = 1.0f;
         m_fading.to = 0.0f;
         m_fading.onFinishedAndDisabled = onFadingFinish;
@@ -67,7 +68,7 @@ public class CamEffectMgr : MonoBehaviour
         yield return new WaitForSeconds(1f);
         // Destroy gets the UISprite component, so the GameObject is left behind, hidden only by
         // onFadingFinish.
-        Destroy(m_background);
+        Destroy(background);
     }
 
     private void shake()
@@ -77,6 +78,6 @@ public class CamEffectMgr : MonoBehaviour
 
     private void onFadingFinish(UITweener tween)
     {
-        m_background.SetActive(false);
+        tween.gameObject.SetActive(false);
     }
 }
