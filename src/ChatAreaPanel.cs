@@ -93,7 +93,7 @@ public class ChatAreaPanel : MonoBehaviour
 	{
 		m_uiPanel.clipRange = new Vector4(0,0, panelWidth, panelHeight );
 		m_uiAnchor.relativeOffset = relativeOffset;
-		m_uiLabel.pivot = UIWidget.Pivot.BottomLeft;
+		m_uiLabel.pivot = UIWidget.Pivot.TopLeft;
 		m_uiLabel.lineWidth = panelWidth;
 		m_uiLabel.transform.localPosition = new Vector3(Mathf.CeilToInt(-panelWidth * 0.5f), Mathf.FloorToInt(panelHeight * 0.5f), -2f);
 	}
@@ -121,7 +121,7 @@ public class ChatAreaPanel : MonoBehaviour
 		m_exceedHeight = labelHeight - panelHeight;
 		if( m_exceedHeight > 0 )
 		{
-			// Shifts the bottom-pivoted label up by the overflow, so the newest line stays at the
+			// Shifts the top-pivoted label up by the overflow, so the newest line stays at the
 			// visible bottom.
 			m_uiLabel.transform.localPosition = new Vector3(Mathf.CeilToInt(-panelWidth * 0.5f), Mathf.FloorToInt(panelHeight * 0.5f + m_exceedHeight) , -2f);
 		}
