@@ -235,14 +235,15 @@ public class ColloctFlowerHonorRank_mono : WindowBaseBehaviour_mono
             // Columns per row equal the field count of the first entry plus one; with the three
             // fields read below that gives 4, matching the four labels createDetailLabel makes per
             // row.
-            m_perCelForRow = m_jsonData["ScratchCardDetail"][0].Count + 1;
+            if (m_jsonData["ScratchCardDetail"].Count > 0)
+                m_perCelForRow = m_jsonData["ScratchCardDetail"][0].Count + 1;
             for (int i = 0; i < m_jsonData["ScratchCardDetail"].Count; i++)
             {
                 List<string> list = new List<string>();
                 list.Clear();
 
-                // Empty entries are skipped, but their index i is still used for the rank and the
-                // key, so keys can have gaps that apperHistory would then look up.
+                // Empty entries are skipped; their index i is still used for the rank, while the
+                // keys stay consecutive for apperHistory.
                 if (m_jsonData["ScratchCardDetail"][i].Count > 0)
                 {
                     FlowerHonorRankData data = new FlowerHonorRankData();
@@ -252,7 +253,7 @@ public class ColloctFlowerHonorRank_mono : WindowBaseBehaviour_mono
                     data.totalValue = "[ffff00]" + m_jsonData["ScratchCardDetail"][i][1].ToString();
                     data.honorName = m_jsonData["ScratchCardDetail"][i][2].ToString();
 
-                    m_FlowerHonourRankDic.Add(i, data);
+                    m_FlowerHonourRankDic.Add(m_FlowerHonourRankDic.Count, data);
                 }
             }
         }
