@@ -221,7 +221,7 @@ public class ColloctFlowerRanking_mono : WindowBaseBehaviour_mono
         m_jsonData = JsonMapper.ToObject(text);
 
         m_flowerRankDic.Clear();
-        if (m_jsonData["ScratchCardDetail"].IsArray)
+        if (m_jsonData["ScratchCardDetail"].IsArray && m_jsonData["ScratchCardDetail"].Count > 0)
         {
             // The cell count per row comes from the first entry plus one for the rank column, e.g.
             // 5 fields give 6 cells. It must equal the six labels per row made in
@@ -231,8 +231,8 @@ public class ColloctFlowerRanking_mono : WindowBaseBehaviour_mono
             {
                 List<string> val = new List<string>();
                 val.Clear();
-                // Empty rows are skipped but i still advances, which leaves a gap in the keys;
-                // apperHistory looks keys up by position up to Count.
+                // Empty rows are skipped; i still gives the rank, while the keys stay consecutive
+                // for apperHistory.
                 if (m_jsonData["ScratchCardDetail"][i].Count > 0)
                 {
                     FlowerRankData frd = new FlowerRankData();
@@ -244,7 +244,7 @@ public class ColloctFlowerRanking_mono : WindowBaseBehaviour_mono
                     frd.highGradeNum = m_jsonData["ScratchCardDetail"][i][2].ToString();
                     frd.totalValue = "[ffff00]" + m_jsonData["ScratchCardDetail"][i][3].ToString();
                     frd.data = m_jsonData["ScratchCardDetail"][i][4].ToString();
-                    m_flowerRankDic.Add(i, frd);
+                    m_flowerRankDic.Add(m_flowerRankDic.Count, frd);
                 }
             }
         }
