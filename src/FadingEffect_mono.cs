@@ -118,8 +118,8 @@ public class FadingEffect_mono : MonoBehaviour {
 	{
 		if( m_tweenAlphaFadingOut == null )
 		{
-			// An existing TweenAlpha is reused as it is, with no duration, range or callback set,
-			// so its own settings decide the fade.
+			// An existing TweenAlpha is reused with no duration or range set, so its own settings
+			// decide the fade; it still reports to __fadingCompleteHandler.
 			m_tweenAlphaFadingOut = gameObject.GetComponent<TweenAlpha>();
 			if( m_tweenAlphaFadingOut == null )
 			{
@@ -134,6 +134,8 @@ public class FadingEffect_mono : MonoBehaviour {
 				m_tweenAlphaFadingOut.callWhenFinished = "__fadingCompleteHandler";
 				m_tweenAlphaFadingOut.enabled = false;
 			}
+			m_tweenAlphaFadingOut.eventReceiver = gameObject;
+			m_tweenAlphaFadingOut.callWhenFinished = "__fadingCompleteHandler";
 		}
 	}
 	
@@ -155,6 +157,8 @@ public class FadingEffect_mono : MonoBehaviour {
 				m_tweenScaleFadingOut.callWhenFinished = "__fadingCompleteHandler";
 				m_tweenScaleFadingOut.enabled = false;
 			}
+			m_tweenScaleFadingOut.eventReceiver = gameObject;
+			m_tweenScaleFadingOut.callWhenFinished = "__fadingCompleteHandler";
 		}
 	}
 }
