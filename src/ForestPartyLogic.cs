@@ -528,8 +528,10 @@ public class ForestPartyLogic
 
     private void updateCrystalAni()
     {
-        if(Mathf.Abs(m_crystalAni["FP_sjs_ani"].time - m_crystalStopTime) < SPAN_TIME)
+        if(m_crystalAni["FP_sjs_ani"].time >= m_crystalStopTime - SPAN_TIME)
         {
+            m_crystalAni["FP_sjs_ani"].time = m_crystalStopTime;
+            m_crystalAni.Sample();
             m_crystalAni.enabled = false;
         }
     }

@@ -71,6 +71,9 @@ namespace UnityEngine
 			}
 		}
 
+		// There is no art, so there is no pose to sample.
+		public void Sample() { }
+
 		public bool Play() { return Play(DefaultClip, PlayMode.StopSameLayer); }
 		public bool Play(string animation) { return Play(animation, PlayMode.StopSameLayer); }
 
