@@ -128,7 +128,10 @@ public class ForestPartyManager
         RenderSettings.ambientLight = new Color(82.0f / 255, 82.0f / 255, 82.0f / 255, 1);
 
         GameKernalObjects.s_mainCamera.enabled = true;
-        GameKernalObjects.s_forestPartyCamera.enabled = false;
+        if (GameKernalObjects.s_forestPartyCamera != null)
+        {
+            GameKernalObjects.s_forestPartyCamera.enabled = false;
+        }
         GameKernalObjects.s_guiImplMgr.SetMainGamePanelVisibility(true);
 
         m_buildFpScene.SetLightGroupEnable(false);
