@@ -38,8 +38,8 @@ public class FpHistoryResultPanel
 		if (count > 0)
 		{
 			// The top slot is 258.69 and the others start at 235.53 and step -58; with count 3 the
-			// oldest goes to 235.53 - 174 = 61.53.
-			Vector3 vector = new Vector3(28.07965f, 235.5279f + (-58f * count), -2f);
+			// oldest goes to 235.53 - 116 = 119.53.
+			Vector3 vector = new Vector3(28.07965f, 235.5279f + (-58f * (count - 1)), -2f);
 			int index = this.m_historyRetList.Count - 1;
 			// Each item takes the place of the one added after it; index 0 is the oldest and moves
 			// to the bottom slot.
