@@ -84,11 +84,11 @@ public class FpMonsterManager
             foreach (XmlNode idleNode in idleNodeList)
             {
                 string name = idleNode.Attributes["name"].Value;
-                // float.Parse uses the current culture, unlike the XmlConvert calls above, so
-                // decimal separators may be read differently.
-                float speed = float.Parse(idleNode.Attributes["speed"].Value);
+                // float.Parse uses the invariant culture here, like the XmlConvert calls above, so
+                // decimal separators are read the same way.
+                float speed = float.Parse(idleNode.Attributes["speed"].Value, System.Globalization.CultureInfo.InvariantCulture);
                 string sound = idleNode.Attributes["sound"].Value;
-                float delayTime = float.Parse(idleNode.Attributes["delayTime"].Value);
+                float delayTime = float.Parse(idleNode.Attributes["delayTime"].Value, System.Globalization.CultureInfo.InvariantCulture);
                 MonsterConfigItem.AniCfg aniCfg = new MonsterConfigItem.AniCfg(name, speed, sound, delayTime);
                 monsterCfg.m_idleList.Add(aniCfg);
             }
