@@ -118,7 +118,7 @@ public class FpTimePanel
             }
             else
             {
-                this.m_singleDigits = NGUIComponentFactory.createSprite<UISprite>(this.m_timePanel, "singleDigits", this.m_foundationAtlas, singleDigits.ToString(), new Vector3(20f, 28f, 1f), new Vector3(28.30798f, 71.60397f, -1f), UIWidget.Pivot.Center, false);
+                this.m_singleDigits = NGUIComponentFactory.createSprite<UISprite>(this.m_timePanel, "singleDigits", this.m_foundationAtlas, (singleDigits >= 0 && singleDigits <= 3) ? string.Format("number{0}", singleDigits) : singleDigits.ToString(), new Vector3(20f, 28f, 1f), new Vector3(28.30798f, 71.60397f, -1f), UIWidget.Pivot.Center, false);
             }
 		}
 	}
