@@ -119,10 +119,15 @@ public class GUIManagerBase_mono : MonoBehaviour
 			m_TopElementConfigMap.Add(id, topItem);
 
 			XmlNodeList themeList = item.ChildNodes;
-			// Every child node is read as a theme, so comments or text nodes under an item have no
-			// themeId attribute and throw.
+			// Every element child is read as a theme, and comments or text nodes under an item are
+			// skipped.
 			foreach(XmlNode theme in themeList)
 			{
+				if (theme.NodeType != XmlNodeType.Element)
+				{
+					continue;
+				}
+
 				int themeId = XmlConvert.ToInt32(theme.Attributes["themeId"].Value);
 
 				GUITopElementTheme topTheme = new GUITopElementTheme(themeId);
