@@ -127,13 +127,16 @@ public class HitFoxAndSignin_mono:MonoBehaviour
 
 
 
-		// A null propstr leaves every list empty, including the calendar and gift states.
+		// A null propstr leaves proplist empty.
 		if (propstr == null)
 		{
-			return;
+			strinit = new string[0];
 		}
-		// proplist holds one comma-separated entry per reward.
-		strinit=propstr.Split (',');
+		else
+		{
+			// proplist holds one comma-separated entry per reward.
+			strinit=propstr.Split (',');
+		}
 
 		foreach (string str in strinit)
 		{
