@@ -1372,13 +1372,17 @@ public class LotteryTicketBehaviour_mono : MonoBehaviour, IGameInfoSubscriber{
         {
             // The close tip is shown once per closing cycle, and m_isShowWillCloseTip is reset
             // when the state reaches MAINTAIN or POINTLESS. WAITCLOSE lets a ticket in progress
-            // finish; restoreLottetyState turns it into COLSE.
+            // finish; restoreLottetyState turns it into COLSE, or it turns at once when idle.
             case ToggleState.WAITCLOSE:
                 if (m_isShowWillCloseTip)
                 {
                     m_isShowWillCloseTip = false;
                     m_tip = TipType.TIP_WILLCLOSE;
                     m_ltTipInstance.createTips("willClose", m_tip);
+                }
+                if (m_scrapeLotteryMode == ScrapeLotteryMode.SCRAPE_ENABLE)
+                {
+                    m_lotteryToggle = ToggleState.COLSE;
                 }
                 break;
             // A closed system becomes MAINTAIN, so buttons show the maintenance tip. If the right
