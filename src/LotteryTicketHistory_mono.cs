@@ -42,8 +42,8 @@ public class LotteryTicketHistory_mono : WindowBaseBehaviour_mono
     /// </summary>
     private JsonData m_jsonData;
     /// <summary>
-    /// Keys are positions in the reply's ScratchCardDetail array. An entry with no fields gets no
-    /// key, which leaves a gap that the page loops would then index.
+    /// Keys run 0..Count-1 in reply order. An entry with no fields is skipped and takes no key,
+    /// so the keys that the page loops index have no gaps.
     /// </summary>
     private Dictionary<int,LotteryHistoryData> m_LotteryHistoryBookDic = new Dictionary<int, LotteryHistoryData>();          //记录数据内容
     private int m_pageNum = 1;          //界面一共显示的页目录数（每页显示10个玩家）
@@ -299,7 +299,7 @@ public class LotteryTicketHistory_mono : WindowBaseBehaviour_mono
                         historyData.Bonus += "[ffff00]金币";
                     }
                     
-                    m_LotteryHistoryBookDic.Add(i, historyData);
+                    m_LotteryHistoryBookDic.Add(m_LotteryHistoryBookDic.Count, historyData);
                 }
             }            
         }
