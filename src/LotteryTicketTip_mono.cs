@@ -159,12 +159,14 @@ public class LotteryTicketTip_mono : MonoBehaviour
                 break;
             case ScrapeLotteryMode.SCRAPE_AUTOTENS:
                 // Batch modes override the grade with TEN/HUNDRED so createResultDetail shows
-                // totals. createResultSurface then replaces m_rewardData from LotteryTickeData, so
-                // this write only holds if both refer to the same object.
+                // totals. The grade is set on LotteryTickeData's own reward object, which
+                // createResultSurface fetches again.
+                m_rewardData = LotteryTickeData.instance.rewardData;
                 m_rewardData.rewardGrade = RewardType.TEN;
                 StartCoroutine(AAA());
                 break;
             case ScrapeLotteryMode.SCRAPE_AUTOHUNDRED:
+                m_rewardData = LotteryTickeData.instance.rewardData;
                 m_rewardData.rewardGrade = RewardType.HUNDRED;
                 StartCoroutine(AAA());
                 break;
