@@ -177,6 +177,7 @@ public class PushAllHint : Ihint
     IEnumerator wait()
     {
 
+        StopCoroutine("appear");
         StopCoroutine("stay");
         m_bgScale.enabled = false;
         m_bgFading.enabled = false;
