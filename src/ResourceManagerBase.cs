@@ -118,7 +118,9 @@ public class ResourceManagerBase : MonoBehaviour {
 					fileBytes = new byte[fs.Length];
 					fs.Read(fileBytes, 0, (int)fs.Length);
 					fs.Close();
-				} catch (System.IO.FileNotFoundException e) {
+				} catch (System.IO.IOException e) {
+                    StartCoroutine(notifyLoadError(wrapper, e.Message));
+                } catch (System.UnauthorizedAccessException e) {
                     StartCoroutine(notifyLoadError(wrapper, e.Message));
                 }
                 if (fileBytes != null) {
