@@ -21,7 +21,9 @@ public class ResourceManagerImpl : ResourceManagerBase {
 		// Without USE_PACK this returns the earlier cached value, null if it was never set.
 		string path = getPullarResPath();
 		if (Com.USE_PACK) {
-			m_pullarPrefab = (GameObject)AssetBundle.CreateFromFile(path).mainAsset;
+			AssetBundle bundle = AssetBundle.CreateFromFile(path);
+			m_pullarPrefab = (GameObject)bundle.mainAsset;
+			bundle.Unload(false);
 		} else {
 		}
 		return m_pullarPrefab;
