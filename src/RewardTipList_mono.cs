@@ -229,13 +229,16 @@ public class RewardTipList_mono : MonoBehaviour {
         {
             case TipRemoveMode.Remove_One:
                 //remove and fade
-                RewardTipData temp = getDataForObj(tween.gameObject, m_AddList);
-                m_SubList.Add(temp);
-                m_AddList.Remove(temp);
+                RewardTipData temp = getDataForObj(tween ? tween.gameObject : null, m_AddList);
+                if (temp != null)
+                {
+                    m_SubList.Add(temp);
+                    m_AddList.Remove(temp);
+                }
                 break;
             case TipRemoveMode.Remove_Group:
                 // Returns -1 if the tip is gone; then the loop matches only tips with mark -1.
-                int mark = getMarkForObj(tween.gameObject, m_AddList);
+                int mark = getMarkForObj(tween ? tween.gameObject : null, m_AddList);
                 // Restarting from 0 after each removal keeps the scan correct while the list
                 // shrinks.
                 for (int i = 0; i < m_AddList.Count; )
@@ -266,9 +269,9 @@ public class RewardTipList_mono : MonoBehaviour {
         for (int i = 0; i < m_SubList.Count; i++)
         {
             TweenAlpha temp = m_SubList[i].plane.GetComponent<TweenAlpha>();
-            // Skips a tip whose alpha tween is still running, so it gets no fade-out callback and
-            // stays in m_SubList.
-            if (temp && !temp.enabled)
+            // A tip whose alpha tween is still running is turned into a fade-out as well, so every
+            // tip here gets the fade-out callback.
+            if (temp)
             {
                 temp.from = 1f;
                 temp.to = 0f;
