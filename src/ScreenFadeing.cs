@@ -51,6 +51,7 @@ public class ScreenFadeing : MonoBehaviour
 
         // Reuses the fade-in tween in reverse; the one-second wait below gives it time to finish
         // before the sprite is destroyed.
+        m_tweenAlpha.onFinishedAndDisabled = null;
         m_tweenAlpha.from = 1.0f;
         m_tweenAlpha.to = 0.0f;
         m_tweenAlpha.Reset();
