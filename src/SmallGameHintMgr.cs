@@ -126,6 +126,8 @@ public class SmallGameHintMgr : MonoBehaviour
                 this.HideSepcialEnergy();
             }
 
+            this.m_curHint = null;
+
             if (type == DropItemSubType.DropItemSubType_SuperCannon)
             {
                 this.m_curHint = this.m_superCannonHint;
@@ -171,8 +173,8 @@ public class SmallGameHintMgr : MonoBehaviour
             }
             else if (type == DropItemSubType.DropItemSubType_PullparNextLayer)
             {
-                // For layers other than these two nothing is shown, but the state still becomes
-                // BUSY below.
+                // For layers other than these two nothing is shown, and the request is finished
+                // at once below.
                 if (Pullpar.s_curLayer == PullarLayer_E.OutLayer)
                 {
                     this.m_curHint = this.m_otherHint;
@@ -215,7 +217,7 @@ public class SmallGameHintMgr : MonoBehaviour
             }
             else if (type == DropItemSubType.DropItemSubType_ClientItem)
             {
-                // Other chip values show nothing but still set BUSY.
+                // Other chip values show nothing and are finished at once below.
                 if(num == (int)CardChipType.CHIP_GREEN || num == (int)CardChipType.CHIP_BLUE || num == (int)CardChipType.CHIP_ORANGE)
                 {
                     this.m_curHint = this.m_cradChipHint;
@@ -223,9 +225,13 @@ public class SmallGameHintMgr : MonoBehaviour
                 }
             }
 
-            // BUSY is set even when no branch matched, so the queue then waits for a
-            // CurHintFinished call, with m_curHint left as the previous hint.
+            // When no hint was shown, the request is finished at once so the queue and the energy
+            // display carry on.
             this.m_state = State_E.BUSY;
+            if (this.m_curHint == null)
+            {
+                this.CurHintFinished();
+            }
         }
         else
         {
