@@ -34,6 +34,7 @@
             string parentMutex = commands[8];
             // A background thread blocks on the host's mutex so that the main loop is not held up.
             Thread parentLifeDetectThread = new Thread(new ParameterizedThreadStart(parentLifeDetectFunc));
+            parentLifeDetectThread.IsBackground = true;
             parentLifeDetectThread.Start(parentMutex);
         }
 
@@ -239,7 +240,14 @@
             System.Threading.Mutex mutex = new System.Threading.Mutex(false, mutexName);
             // WaitOne returns only when the host releases or abandons the mutex, meaning the host
             // has gone.
-            mutex.WaitOne();
+            try
+            {
+                mutex.WaitOne();
+            }
+            catch (AbandonedMutexException)
+            {
+                // The host exited without releasing; ownership has still been acquired.
+            }
             //父进程监视管道被关闭
             mutex.ReleaseMutex();
 
