@@ -182,6 +182,7 @@ public class SuperCannonHint : Ihint
 	IEnumerator wait()
 	{
 		// A forced stop cancels the normal hold and goes straight to the one-second fade-out.
+		StopCoroutine("appear");
 		StopCoroutine("stay");
 		m_bgScale.enabled = false;
 		m_bgFading.enabled = false;
@@ -219,6 +220,7 @@ public class SuperCannonHint : Ihint
 		if (WeaponManager.GetCurWeapon() != Weapon_E.SUPER_CANNON)
 		{
 			this.OnForceStop();
+			return;
 		}
 
 		m_bgScale.enabled = true;
