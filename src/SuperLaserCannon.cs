@@ -28,6 +28,7 @@ public class SuperLaserCannon : IWeapon
     private Ray m_ray;
     private float m_runTime = 0.0f;
     private State_E m_state = State_E.APPEAR;
+    private float m_damageAccum = 0.0f;
     #endregion member variables
 
     #region IWeapon methods
@@ -67,6 +68,7 @@ public class SuperLaserCannon : IWeapon
         m_laserCannon.transform.position = m_endPos;
         m_laserCannon.SetActive(true);
         m_runTime = 0f;
+        m_damageAccum = 0f;
     }
 
     public override void OnUpdate()
@@ -139,9 +141,14 @@ public class SuperLaserCannon : IWeapon
             {
                 int damageTotal = 8  ;
                 MonsterBaseBehaviour_mono mon = hitInfo.collider.gameObject.GetComponent<MonsterBaseBehaviour_mono>();
-                // About 8 damage per second, rounded up each frame; at 60 fps ceil(8/60) = 1, so
-                // it deals about 60 per second.
-                mon.hitByCoin(Mathf.CeilToInt(damageTotal * Time.deltaTime));
+                // About 8 damage per second; the fractional part carries over between frames.
+                m_damageAccum += damageTotal * Time.deltaTime;
+                int damage = Mathf.FloorToInt(m_damageAccum);
+                if (damage > 0)
+                {
+                    m_damageAccum -= damage;
+                    mon.hitByCoin(damage);
+                }
                 Debug.Log("hit by laser");
             }
         }
