@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Globalization;
 
 public class SyntheSmelterCategory
 {
@@ -23,16 +24,16 @@ public class SyntheSmelterCategory
         m_id = id;
         m_name = name;
 
-        // float.TryParse uses the current culture, so a decimal separator other than '.' can
-        // change how these values are read.
-        if (!float.TryParse(xoffset, out m_xoffset)) {
+        // These values are parsed with the invariant culture, so '.' is always the decimal
+        // separator.
+        if (!float.TryParse(xoffset, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_xoffset)) {
             Debug.LogError("TryParse error");
         }
-        if (!float.TryParse(yoffset, out m_yoffset))
+        if (!float.TryParse(yoffset, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_yoffset))
         {
             Debug.LogError("TryParse error");
         }
-        if (!float.TryParse(scaleFactor, out m_scaleFactor))
+        if (!float.TryParse(scaleFactor, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out m_scaleFactor))
         {
             Debug.LogError("TryParse error");
         }
