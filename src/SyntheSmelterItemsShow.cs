@@ -628,6 +628,10 @@ public class SyntheSmelterItemsShow
     int getNumByElementId(ClientItem_E id)
     {
         PlayerInfo player = GameStatics.instance.getLocalPlayer();
+        if (player == null || player.CurSyntheElementsData == null)
+        {
+            return 0;
+        }
     	switch(id)
     	{
 		case ClientItem_E.GreenStone:
