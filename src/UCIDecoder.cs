@@ -51,8 +51,8 @@ public class UCIDecoder : IResourceDecoder {
         byte[] decodeBytes = null;
         UCIDecoderParam decodeParam = (UCIDecoderParam)param;
 
-        // Four bytes receive the pointer to the native output buffer.
-        IntPtr buf1 = Marshal.AllocHGlobal(4);
+        // One pointer-sized block receives the pointer to the native output buffer.
+        IntPtr buf1 = Marshal.AllocHGlobal(IntPtr.Size);
 		DllWrapper.UCIDecode(rawBytes, rawBytes.Length, buf1, ref decodeParam.stride, ref decodeParam.w, ref decodeParam.h, ref decodeParam.bpp);
         IntPtr buf2 = Marshal.ReadIntPtr(buf1);
 
