@@ -74,7 +74,7 @@ public class CollectFlowerTests
 		{
 			// The windows read these files from drive F: (the engine stand-in's UNITY_WWW_MAP points it here).
 			File.WriteAllText(Path.Combine(folder, "54.htm"), "{\"ScratchCardDetail\":[[\"小明\",\"10\",\"2\",\"300\",\"2026-12-01\"],[\"小红\",\"9\",\"1\",\"200\",\"2026-12-02\"]]}");
-			File.WriteAllText(Path.Combine(folder, "HonorRank.htm"), "{\"ScratchCardDetail\":[[\"小明\",\"300\",\"花王\"]]}");
+			File.WriteAllText(Path.Combine(folder, "HonorRank.htm"), "{\"ScratchCardDetail\":[[\"小明\",\"300\",\"花王\"],[],[\"小红\",\"200\",\"花仙\"]]}");
 			using (GameRun game = new GameRun("F:=" + folder))
 			{
 				game.Boot();
@@ -87,6 +87,8 @@ public class CollectFlowerTests
 				for (int i = 0; i < 20 && !dump.Split('\n').Any(l => l.Contains("/flowerHonorRank/") && l.Contains("花王")); i++)
 					dump = game.Do("frames 10");
 				Assert.Contains("花王", dump.Split('\n').First(l => l.Contains("/flowerHonorRank/") && l.Contains("花王")));
+				// The entry after an empty one is shown too.
+				Assert.Contains("花仙", dump);
 			}
 		}
 		finally

@@ -129,6 +129,8 @@ public class GameplayTests
 			Assert.Contains("/bossIntro/lionboss sprite=lionboss", game.Do("send 1 2 u16:100 u16:1026 u8:1 i32:101", "frames 30"));
 			Assert.Contains("/bossDie/lion sprite=beat lionboss", game.Do("send 1 2 u16:100 u16:1026 u8:3 i32:101", "frames 30"));
 			Assert.DoesNotContain("/bossHintPanel/boss", game.Do("frames 200"));
+			// A second banner counts from 4 again.
+			Assert.Contains("/bossAppDis/bossHintFore sprite=4", game.Do("send 1 2 u16:100 u16:1026 u8:0 i32:101", "frames 20"));
 		}
 	}
 

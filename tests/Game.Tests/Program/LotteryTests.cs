@@ -90,6 +90,18 @@ public class LotteryTests
 	}
 
 	[Fact]
+	public void HostClosingTheLotteryBetweenTicketsBringsMaintenance()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			game.Do(Open, Level3, "frames 100");
+			Assert.Contains("/maintain sprite=maintain", game.Do("send 1 2 u16:100 u16:1080 u8:0", "frames 200", "click ibtnRightSideBtn", "frames 5"));
+			Assert.Equal(0, Count(game, 1074));
+		}
+	}
+
+	[Fact]
 	public void OddsAndFreeTicketsComeFromTheHostAndAFreeTicketIsAsked()
 	{
 		using (GameRun game = new GameRun())
