@@ -59,11 +59,11 @@ public class FpHelpPanel
 
 	private void createHelpBtn()
 	{
-		GameObject obj2 = NGUIComponentFactory.createImageButton(this.m_parentPanel, "helpBtn", this.m_fpAtlas,
+		GameObject helpBtn = NGUIComponentFactory.createImageButton(this.m_parentPanel, "helpBtn", this.m_fpAtlas,
             "playIntroBtn1", "playIntroBtn2", "playIntroBtn3", new Vector3(109f, 23f, 1f), new Vector3(-68.73755f, 349.3452f, 0f), null, null, true);
 		// The button toggles: a second click destroys the open panel instead of building another
 		// one.
-		obj2.AddComponent<ButtonBaseBehaviour_mono>().clickHander = target =>
+		helpBtn.AddComponent<ButtonBaseBehaviour_mono>().clickHander = target =>
         {
             if (this.m_helpPanel != null)
             {
@@ -76,9 +76,9 @@ public class FpHelpPanel
                 this.m_helpPanel = NGUIComponentFactory.createPanel(this.m_parentPanel, "playIntroPanel", new Vector3(-515.2668f, 28.08042f, -8f), false);
                 NGUIComponentFactory.createSprite<UISprite>(this.m_helpPanel, "helpBg", this.m_helpAtlas, "helpBg", new Vector3(463f, 552f, 1f), new Vector3(0f, 0f, 2f), UIWidget.Pivot.Center, false);
                 UIAtlas atlas = SpriteAtlasManager.instance.getAtlas(100);
-                GameObject obj3 = NGUIComponentFactory.createButton(this.m_helpPanel, "btnClose", atlas, "btnClose", new Vector3(26f, 27f, 1f), new Vector3(212.0046f, 256.6625f, -2f), false);
+                GameObject closeBtn = NGUIComponentFactory.createButton(this.m_helpPanel, "btnClose", atlas, "btnClose", new Vector3(26f, 27f, 1f), new Vector3(212.0046f, 256.6625f, -2f), false);
                 // Closing clears m_helpPanel, so the help button builds a fresh panel next time.
-                obj3.AddComponent<ButtonBaseBehaviour_mono>().clickHander = this.onCloseBtnClick;
+                closeBtn.AddComponent<ButtonBaseBehaviour_mono>().clickHander = this.onCloseBtnClick;
                 this.createBtnGroup();
             }
         };
@@ -98,9 +98,9 @@ public class FpHelpPanel
 		// Tabs sit 110 units apart from x = -164.1; tab 3 lands at 165.9.
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject obj2 = NGUIComponentFactory.createImageButton(this.m_helpPanel, this.m_btnSpriteNames[i, 0], this.m_helpAtlas, this.m_btnSpriteNames[i, 0], this.m_btnSpriteNames[i, 1], this.m_btnSpriteNames[i, 2], new Vector3(91f, 31f, 1f), new Vector3(-164.1033f + (i * 110f), 204.2819f, 0f), null, null, true);
-			obj2.AddComponent<ButtonBaseBehaviour_mono>().clickHander = this.onBtnClicked;
-			this.m_btnsArray[i] = obj2;
+			GameObject btn = NGUIComponentFactory.createImageButton(this.m_helpPanel, this.m_btnSpriteNames[i, 0], this.m_helpAtlas, this.m_btnSpriteNames[i, 0], this.m_btnSpriteNames[i, 1], this.m_btnSpriteNames[i, 2], new Vector3(91f, 31f, 1f), new Vector3(-164.1033f + (i * 110f), 204.2819f, 0f), null, null, true);
+			btn.AddComponent<ButtonBaseBehaviour_mono>().clickHander = this.onBtnClicked;
+			this.m_btnsArray[i] = btn;
 		}
 		// Index 0 is reset first, so the restore step in onBtnClicked touches a tab of the new
 		// panel, not one left from a closed panel.
@@ -153,27 +153,27 @@ public class FpHelpPanel
 
 	private GameObject createBaseRulePanel()
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(this.m_helpPanel, "baseRulePanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "playIntro", this.m_helpAtlas, "playIntro", new Vector3(433f, 440f, 1f), new Vector3(0f, -43.524f, -1f), UIWidget.Pivot.Center, false);
-		return obj2;
+		GameObject panel = NGUIComponentFactory.createPanel(this.m_helpPanel, "baseRulePanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "playIntro", this.m_helpAtlas, "playIntro", new Vector3(433f, 440f, 1f), new Vector3(0f, -43.524f, -1f), UIWidget.Pivot.Center, false);
+		return panel;
 	}
 
 	private GameObject createBigRewardRulePanel()
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(this.m_helpPanel, "bigRewardPanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "bg", this.m_helpAtlas, "bigRewardBg", new Vector3(463f, 455f, 1f), new Vector3(-2.106079f, -43.52399f, 0f), UIWidget.Pivot.Center, false);
+		GameObject panel = NGUIComponentFactory.createPanel(this.m_helpPanel, "bigRewardPanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "bg", this.m_helpAtlas, "bigRewardBg", new Vector3(463f, 455f, 1f), new Vector3(-2.106079f, -43.52399f, 0f), UIWidget.Pivot.Center, false);
 		// Sub-tabs stack downward 35 units apart from y = 123.3.
 		for (int i = 0; i < 4; i++)
 		{
-			GameObject obj3 = NGUIComponentFactory.createImageButton(obj2, string.Format("bigRewardBtn{0}", i), this.m_helpAtlas, this.m_brBtnsSpriteName[i, 0], this.m_brBtnsSpriteName[i, 1], this.m_brBtnsSpriteName[i, 2], new Vector3(87f, 29f, 1f), new Vector3(-181.7712f, 123.2908f - (i * 35f), 0f), null, null, true);
-			obj3.AddComponent<ButtonBaseBehaviour_mono>().clickHander = this.onBigRewardBtnClick;
-			this.m_brBtnsArray[i] = obj3;
+			GameObject btn = NGUIComponentFactory.createImageButton(panel, string.Format("bigRewardBtn{0}", i), this.m_helpAtlas, this.m_brBtnsSpriteName[i, 0], this.m_brBtnsSpriteName[i, 1], this.m_brBtnsSpriteName[i, 2], new Vector3(87f, 29f, 1f), new Vector3(-181.7712f, 123.2908f - (i * 35f), 0f), null, null, true);
+			btn.AddComponent<ButtonBaseBehaviour_mono>().clickHander = this.onBigRewardBtnClick;
+			this.m_brBtnsArray[i] = btn;
 		}
 		// Reset to 0 before the first click so the restore step only touches sub-tabs of this
 		// fresh panel.
 		this.m_curBigRewardID = 0;
 		this.onBigRewardBtnClick(this.m_brBtnsArray[this.m_curBigRewardID]);
-		return obj2;
+		return panel;
 	}
 
 	private void onBigRewardBtnClick(GameObject target)
@@ -216,9 +216,9 @@ public class FpHelpPanel
 
 	private GameObject createKeyOperationPanel()
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(this.m_helpPanel, "keyOperationPanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "keyIntrobg", this.m_helpAtlas, "keyIntro", new Vector3(465f, 453f, 1f), new Vector3(-2.106079f, -43.52399f, 0f), UIWidget.Pivot.Center, false);
-		return obj2;
+		GameObject panel = NGUIComponentFactory.createPanel(this.m_helpPanel, "keyOperationPanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "keyIntrobg", this.m_helpAtlas, "keyIntro", new Vector3(465f, 453f, 1f), new Vector3(-2.106079f, -43.52399f, 0f), UIWidget.Pivot.Center, false);
+		return panel;
 	}
 
 	private GameObject createRankPanel()
@@ -228,33 +228,33 @@ public class FpHelpPanel
 
 	private GameObject createAnimalJackpotPanel(GameObject parentPanel)
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(parentPanel, "AniJackpotPanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "jackpotIntro", this.m_helpAtlas, "jackpotIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "aniJackpotText", this.m_helpAtlas, "aniJackpotText", new Vector3(342f, 105f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
-		return obj2;
+		GameObject panel = NGUIComponentFactory.createPanel(parentPanel, "AniJackpotPanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "jackpotIntro", this.m_helpAtlas, "jackpotIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "aniJackpotText", this.m_helpAtlas, "aniJackpotText", new Vector3(342f, 105f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
+		return panel;
 	}
 
 	private GameObject createSanLianFaPanel(GameObject parentPanel)
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(parentPanel, "SLFPanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "sanLianFaIntro", this.m_helpAtlas, "sanLianFaIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "sanLianFaText", this.m_helpAtlas, "sanLianFaText", new Vector3(342f, 61f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
-		return obj2;
+		GameObject panel = NGUIComponentFactory.createPanel(parentPanel, "SLFPanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "sanLianFaIntro", this.m_helpAtlas, "sanLianFaIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "sanLianFaText", this.m_helpAtlas, "sanLianFaText", new Vector3(342f, 61f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
+		return panel;
 	}
 
 	private GameObject createDaSanYuanPanel(GameObject parentPanel)
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(parentPanel, "DSYPanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "daSanYuanIntro", this.m_helpAtlas, "daSanYuanIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "daSanYuanText", this.m_helpAtlas, "daSanYuanText", new Vector3(342f, 61f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
-		return obj2;
+		GameObject panel = NGUIComponentFactory.createPanel(parentPanel, "DSYPanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "daSanYuanIntro", this.m_helpAtlas, "daSanYuanIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "daSanYuanText", this.m_helpAtlas, "daSanYuanText", new Vector3(342f, 61f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
+		return panel;
 	}
 
 	private GameObject createDaSiXiPanel(GameObject parentPanel)
 	{
-		GameObject obj2 = NGUIComponentFactory.createPanel(parentPanel, "DSSPanel", new Vector3(0f, 0f, 0f), false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "daSiXiIntro", this.m_helpAtlas, "daSiXiIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
-		NGUIComponentFactory.createSprite<UISprite>(obj2, "daSiXiText", this.m_helpAtlas, "daSiXiText", new Vector3(342f, 77f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
-		return obj2;
+		GameObject panel = NGUIComponentFactory.createPanel(parentPanel, "DSSPanel", new Vector3(0f, 0f, 0f), false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "daSiXiIntro", this.m_helpAtlas, "daSiXiIntro", new Vector3(352f, 209f, 1f), new Vector3(42.75995f, 23.97271f, -1f), UIWidget.Pivot.Center, false);
+		NGUIComponentFactory.createSprite<UISprite>(panel, "daSiXiText", this.m_helpAtlas, "daSiXiText", new Vector3(342f, 77f, 1f), new Vector3(46.26993f, -137.4873f, -1f), UIWidget.Pivot.Center, false);
+		return panel;
 	}
 }
