@@ -320,19 +320,19 @@ public class BuyBulletWindowBehaviour_mono : WindowBaseBehaviour_mono
         // apart, giving x positions -126, 0 and 126.
         for (int index = 0; index < 3; index++)
 		{
-			GameObject gameObject = NGUIComponentFactory.createSprite<UISprite>(base.gameObject, string.Format("coinItem{0}_background", index + 1), atlas, "coinItem" + index, new Vector3(108f, 112f, 1f), new Vector3((float)(-126 + index*126), 91.88399f, 0f), UIWidget.Pivot.Center, true);
-            GameObject obj3 = NGUIComponentFactory.createLabel(base.gameObject, string.Format("coinItem{0}_lbCoinNum", index + 1), GlobalFont.font, new Vector3((float)(-126 + index * 126), 140f, -2f), 0, UIWidget.Pivot.Center, 18, 4294954308u, UILabel.Effect.Outline, 4289789952u, true);
-			UILabel component = obj3.GetComponent<UILabel>();
-			GameObject gameObject2 = NGUIComponentFactory.createLabel(base.gameObject, string.Format("coinItem{0}_lbCoinGift", index + 1), GlobalFont.font, new Vector3((float)(-126 + index * 126), 122f, -2f), 0, UIWidget.Pivot.Center, 18, 4294770962u, UILabel.Effect.Outline, 4278190080u, true);
-			UILabel component2 = gameObject2.GetComponent<UILabel>();
-            GameObject gameObjectlabel = NGUIComponentFactory.createLabel(base.gameObject, string.Format("coinItem{0}_lbCost", index + 1), GlobalFont.font, new Vector3((float)(-126 + index * 126), 45.84264f, -2f), 0, UIWidget.Pivot.Center, 16, 4294901251u, UILabel.Effect.Outline, 4278190080u, true);
-            UILabel component3 = gameObjectlabel.GetComponent<UILabel>();
-			BuyBulletCoinItem_mono buyBulletCoinItem_mono = gameObject.AddComponent<BuyBulletCoinItem_mono>();
-			buyBulletCoinItem_mono.setProperties(gameObject, 0, component, component2, component3);
+			GameObject coinItem = NGUIComponentFactory.createSprite<UISprite>(base.gameObject, string.Format("coinItem{0}_background", index + 1), atlas, "coinItem" + index, new Vector3(108f, 112f, 1f), new Vector3((float)(-126 + index*126), 91.88399f, 0f), UIWidget.Pivot.Center, true);
+            GameObject coinNumObj = NGUIComponentFactory.createLabel(base.gameObject, string.Format("coinItem{0}_lbCoinNum", index + 1), GlobalFont.font, new Vector3((float)(-126 + index * 126), 140f, -2f), 0, UIWidget.Pivot.Center, 18, 4294954308u, UILabel.Effect.Outline, 4289789952u, true);
+			UILabel coinNumLabel = coinNumObj.GetComponent<UILabel>();
+			GameObject coinGiftObj = NGUIComponentFactory.createLabel(base.gameObject, string.Format("coinItem{0}_lbCoinGift", index + 1), GlobalFont.font, new Vector3((float)(-126 + index * 126), 122f, -2f), 0, UIWidget.Pivot.Center, 18, 4294770962u, UILabel.Effect.Outline, 4278190080u, true);
+			UILabel coinGiftLabel = coinGiftObj.GetComponent<UILabel>();
+            GameObject costObj = NGUIComponentFactory.createLabel(base.gameObject, string.Format("coinItem{0}_lbCost", index + 1), GlobalFont.font, new Vector3((float)(-126 + index * 126), 45.84264f, -2f), 0, UIWidget.Pivot.Center, 16, 4294901251u, UILabel.Effect.Outline, 4278190080u, true);
+            UILabel costLabel = costObj.GetComponent<UILabel>();
+			BuyBulletCoinItem_mono buyBulletCoinItem_mono = coinItem.AddComponent<BuyBulletCoinItem_mono>();
+			buyBulletCoinItem_mono.setProperties(coinItem, 0, coinNumLabel, coinGiftLabel, costLabel);
 			buyBulletCoinItem_mono.coinNumWithoutGift = array[index];
 
             //消耗 100 金币
-            component3.text = string.Format("消耗 {0} 金币", array[index] * m_gameStatistic.cellScore * 1.02f);
+            costLabel.text = string.Format("消耗 {0} 金币", array[index] * m_gameStatistic.cellScore * 1.02f);
 
             m_coinItems.Add(buyBulletCoinItem_mono);
         }

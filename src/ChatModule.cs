@@ -136,11 +136,11 @@ public class ChatModule : GameBehaviour, IGameInfoSubscriber
 		_mCurrentScrollableText.scrollBar = m_scrollBar;
 		this._mCurrentScrollableText = _mCurrentScrollableText;
 		GameObject child = NGUIComponentFactory.createLabel(base.gameObject, "chatInput", GlobalFont.font, new Vector3(-63.03f, -71.56f, -2f), 135, UIWidget.Pivot.TopLeft, 17, 4294967040u, UILabel.Effect.None, 4282927176u, true);
-		UILabel component2 = child.GetComponent<UILabel>();
-		component2.transform.localScale = new Vector3(16.4f, 23.57f, 1f);
+		UILabel inputLabel = child.GetComponent<UILabel>();
+		inputLabel.transform.localScale = new Vector3(16.4f, 23.57f, 1f);
 		// The last two arguments set up the input; the typed text is length-limited there, and the
 		// sent text is cut again to 20 characters in onInputSubmit.
-		m_input = NGUIComponentFactory.createInput(component2, 50, 1).GetComponent<UIInput>();
+		m_input = NGUIComponentFactory.createInput(inputLabel, 50, 1).GetComponent<UIInput>();
 		m_input.onSubmit += new UIInput.OnSubmit(onInputSubmit);
 		m_gameStatistic.addGameInfoSubscriber(this);
 	}

@@ -211,34 +211,34 @@ public class ColloctFlowerProgress_mono : MonoBehaviour
 
             addBoxCollider.hoverOver = (GameObject target) =>
             {
-                foreach (TeskFlowerData data1 in m_teskFlower)
+                foreach (TeskFlowerData flower in m_teskFlower)
                 {
                     // Builds the tooltip only while none is open for this flower, so repeated
                     // hovers don't stack panels. It sits beside the icon in the icon's parent.
-                    if (target == data1.obj && null == data1.plane )
+                    if (target == flower.obj && null == flower.plane )
                     {
-                        data1.plane = NGUIComponentFactory.createPanel(target.transform.parent.gameObject, target.name + "_explain", new Vector3(target.transform.localPosition.x + 130, target.transform.localPosition.y - 85, -1.5f), false);
-                        NGUIComponentFactory.createSprite<UISprite>(data1.plane, "attributeBg", m_colloctFlowerAtlas, "attributeBg", Vector3.zero, UIWidget.Pivot.Center, true);
+                        flower.plane = NGUIComponentFactory.createPanel(target.transform.parent.gameObject, target.name + "_explain", new Vector3(target.transform.localPosition.x + 130, target.transform.localPosition.y - 85, -1.5f), false);
+                        NGUIComponentFactory.createSprite<UISprite>(flower.plane, "attributeBg", m_colloctFlowerAtlas, "attributeBg", Vector3.zero, UIWidget.Pivot.Center, true);
                         // 鲜花名称
-                        NGUIComponentFactory.createLabel(data1.plane, "flowerName", GlobalFont.font, new Vector3(-103, 67, -1), 0, UIWidget.Pivot.Left, 18, 0xFFFFFFFF, UILabel.Effect.None, GlobalFont.effectColor).GetComponent<UILabel>().text = data1.flowerAttribute.name;
+                        NGUIComponentFactory.createLabel(flower.plane, "flowerName", GlobalFont.font, new Vector3(-103, 67, -1), 0, UIWidget.Pivot.Left, 18, 0xFFFFFFFF, UILabel.Effect.None, GlobalFont.effectColor).GetComponent<UILabel>().text = flower.flowerAttribute.name;
                         // 鲜花属性                       
-                        NGUIComponentFactory.createLabel(data1.plane, "flowerAtb", GlobalFont.font, new Vector3(0, 20, -1), 0, UIWidget.Pivot.Center, 17, 0xFFFFFFFF, UILabel.Effect.None, 0xFFFFFFFF).GetComponent<UILabel>().text = data1.flowerAttribute.describe;
+                        NGUIComponentFactory.createLabel(flower.plane, "flowerAtb", GlobalFont.font, new Vector3(0, 20, -1), 0, UIWidget.Pivot.Center, 17, 0xFFFFFFFF, UILabel.Effect.None, 0xFFFFFFFF).GetComponent<UILabel>().text = flower.flowerAttribute.describe;
                         // 价值
-                        NGUIComponentFactory.createLabel(data1.plane, "worth", GlobalFont.font, new Vector3(-40, -63, -1), 0, UIWidget.Pivot.Center, 20, 0xFFFFFFFF, UILabel.Effect.None, GlobalFont.effectColor).GetComponent<UILabel>().text = "价值:" + data1.flowerAttribute.worth;
-                        NGUIComponentFactory.createLabel(data1.plane, "number", GlobalFont.font, new Vector3(40, -63, -1), 0, UIWidget.Pivot.Center, 20, 0xFFFFFFFF, UILabel.Effect.None, GlobalFont.effectColor).GetComponent<UILabel>().text = "数量:" + data1.getNum;
+                        NGUIComponentFactory.createLabel(flower.plane, "worth", GlobalFont.font, new Vector3(-40, -63, -1), 0, UIWidget.Pivot.Center, 20, 0xFFFFFFFF, UILabel.Effect.None, GlobalFont.effectColor).GetComponent<UILabel>().text = "价值:" + flower.flowerAttribute.worth;
+                        NGUIComponentFactory.createLabel(flower.plane, "number", GlobalFont.font, new Vector3(40, -63, -1), 0, UIWidget.Pivot.Center, 20, 0xFFFFFFFF, UILabel.Effect.None, GlobalFont.effectColor).GetComponent<UILabel>().text = "数量:" + flower.getNum;
                     }
                 }
             };
             addBoxCollider.hoverOut = (GameObject target) =>
             {
-                foreach (TeskFlowerData data1 in m_teskFlower)
+                foreach (TeskFlowerData flower in m_teskFlower)
                 {
                     // Destroys the tooltip and nulls the reference so the next hover can build it
                     // again.
-                    if (target == data1.obj && null != data1.plane)
+                    if (target == flower.obj && null != flower.plane)
                     {
-                        GameObject.Destroy(data1.plane);
-                        data1.plane = null;
+                        GameObject.Destroy(flower.plane);
+                        flower.plane = null;
                     }
                 }
             };

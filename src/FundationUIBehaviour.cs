@@ -320,10 +320,10 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 		// Ten digit sprites, "handsel (0)" to "handsel (9)", are collected in order. Index 0 is
 		// the ones digit, matching the reversed fill in SetHandselShow.
 		for (int i = 0; i < 10; i++) {
-			GameObject obj1 = handsle.transform.FindChild("handsel (" + i.ToString() + ")").gameObject;
-			if(obj1 != null)
+			GameObject digit = handsle.transform.FindChild("handsel (" + i.ToString() + ")").gameObject;
+			if(digit != null)
 			{
-				UISprite sprite = obj1.GetComponent<UISprite>();
+				UISprite sprite = digit.GetComponent<UISprite>();
 				Com.Assert(sprite != null,"sprite == null");
 				m_handselList.Add(sprite);
 			}
@@ -350,10 +350,10 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 		Com.Assert (gc != null,"gc == null" );
 		// Collects the ten game coin digit sprites in order. Index 0 is the ones digit.
 		for (int i = 0; i < 10; i++) {
-			GameObject obj1 = gc.transform.FindChild("gameCoin (" + i.ToString() + ")").gameObject;
-			if(obj1 != null)
+			GameObject digit = gc.transform.FindChild("gameCoin (" + i.ToString() + ")").gameObject;
+			if(digit != null)
 			{
-				UISprite sprite = obj1.GetComponent<UISprite>();
+				UISprite sprite = digit.GetComponent<UISprite>();
 				Com.Assert(sprite != null,"sprite == null");
 				m_gameCoinList.Add(sprite);
 			}
@@ -368,9 +368,9 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 		Com.Assert (obj != null,"special energy == null" );
 		m_gameHeatBar = obj.GetComponent<UIFilledSprite> ();
 		//tips
-		GameObject obj1 = sPanel.transform.FindChild ("Sprite (special energy)").gameObject;
-		obj1.AddComponent<BoxCollider> ().isTrigger = true;
-		ButtonBaseBehaviour_mono eventButton = obj1.AddComponent<ButtonBaseBehaviour_mono>();
+		GameObject energySprite = sPanel.transform.FindChild ("Sprite (special energy)").gameObject;
+		energySprite.AddComponent<BoxCollider> ().isTrigger = true;
+		ButtonBaseBehaviour_mono eventButton = energySprite.AddComponent<ButtonBaseBehaviour_mono>();
 		eventButton.hoverOver = delegate(GameObject target)
 		{
 			GameTips.instance.Show(GameTips.GameTips_E.SpecialEnergy, sPanel,new Vector3(-335.4398f,46.31593f,-0.5f));
