@@ -209,7 +209,7 @@ public class ColloctFlowerHonorRank_mono : WindowBaseBehaviour_mono
 
         string str = www.text;
         // Keeps only the text from the first '{' through the first '}'.
-        str = xxxx(www.text);
+        str = extractJson(www.text);
 
          Debug.Log(str);
 
@@ -396,7 +396,7 @@ public class ColloctFlowerHonorRank_mono : WindowBaseBehaviour_mono
     /// Copies the text from the first '{' through the first '}', inclusive. For "x{a}y" that gives
     /// length 3-1+1 = 3, "{a}".
     /// </summary>
-    string xxxx(string str)
+    string extractJson(string str)
     {
         string ss = string.Empty;
 

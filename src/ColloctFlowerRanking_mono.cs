@@ -198,7 +198,7 @@ public class ColloctFlowerRanking_mono : WindowBaseBehaviour_mono
         string xmlText = www.text;
         // Only the text from the first '{' to the first '}' is parsed; anything outside that span
         // is discarded.
-        xmlText = xxxx(www.text);
+        xmlText = extractJson(www.text);
         Debug.Log(xmlText);
         ExplainJson(xmlText);
         createDetailLabel();
@@ -403,7 +403,7 @@ public class ColloctFlowerRanking_mono : WindowBaseBehaviour_mono
     /// Returns the substring from the first '{' through the first '}'. A nested '}' cuts the text
     /// short.
     /// </summary>
-    private string xxxx(string str) 
+    private string extractJson(string str) 
     {
         string val = string.Empty;
         var begin = str.IndexOf('{');

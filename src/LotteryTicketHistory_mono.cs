@@ -476,7 +476,7 @@ public class LotteryTicketHistory_mono : WindowBaseBehaviour_mono
         m_pageNum = 1;
     }
 
-    private string xxxx(string str)
+    private string extractJson(string str)
     {
         string temp = string.Empty;
         // Returns the text from the first '{' to the first '}' inclusive. If either brace is

@@ -155,7 +155,7 @@ public class LotteryTicketTip_mono : MonoBehaviour
             case ScrapeLotteryMode.SCRAPE_FREE:
                 m_ltReslutInstance.lightAnimalHead();
                 LotteryTickeData.instance.reportScrapeEnd();    // 刮奖结果天生(单次点击或自动刮奖)完成后上报自增活动
-                StartCoroutine(AAA());
+                StartCoroutine(showResultAndWait());
                 break;
             case ScrapeLotteryMode.SCRAPE_AUTOTENS:
                 // Batch modes override the grade with TEN/HUNDRED so createResultDetail shows
@@ -163,12 +163,12 @@ public class LotteryTicketTip_mono : MonoBehaviour
                 // createResultSurface fetches again.
                 m_rewardData = LotteryTickeData.instance.rewardData;
                 m_rewardData.rewardGrade = RewardType.TEN;
-                StartCoroutine(AAA());
+                StartCoroutine(showResultAndWait());
                 break;
             case ScrapeLotteryMode.SCRAPE_AUTOHUNDRED:
                 m_rewardData = LotteryTickeData.instance.rewardData;
                 m_rewardData.rewardGrade = RewardType.HUNDRED;
-                StartCoroutine(AAA());
+                StartCoroutine(showResultAndWait());
                 break;
         }
     }
@@ -177,7 +177,7 @@ public class LotteryTicketTip_mono : MonoBehaviour
     /// Shows the result, waits, then hands control back. Small wins wait 5 s and never call
     /// activateBtn here. Every other grade re-enables buttons after 2 s.
     /// </summary>
-    IEnumerator AAA()
+    IEnumerator showResultAndWait()
     {
         if (m_scrapeLotteryMode == ScrapeLotteryMode.SCRAPE_AUTOTENS || m_scrapeLotteryMode == ScrapeLotteryMode.SCRAPE_AUTOHUNDRED)
         {
@@ -239,7 +239,7 @@ public class LotteryTicketTip_mono : MonoBehaviour
     /// </summary>
     public void createResultSurface()
     {
-        // Reward data is fetched here, not in appearResult, so the grade tested in AAA after this
+        // Reward data is fetched here, not in appearResult, so the grade tested in showResultAndWait after this
         // call is the fresh one.
         m_rewardData = LotteryTickeData.instance.rewardData;
         m_isShowResult = true;
@@ -478,7 +478,7 @@ public class LotteryTicketTip_mono : MonoBehaviour
             = delegate(GameObject target)
             {
                 // The "stop" choice only records the decision. The party callback is deferred
-                // until the current scratch result finishes in AAA, and TEN/HUNDRED results show
+                // until the current scratch result finishes in showResultAndWait, and TEN/HUNDRED results show
                 // the stoptip sprite meanwhile.
                 m_extraOperate = 2;
                 Destroy(m_enterForestPartyP);
