@@ -39,7 +39,7 @@ public class FpHistoryResultPanel
 		{
 			// The top slot is 258.69 and the others start at 235.53 and step -58; with count 3 the
 			// oldest goes to 235.53 - 116 = 119.53.
-			Vector3 vector = new Vector3(28.07965f, 235.5279f + (-58f * (count - 1)), -2f);
+			Vector3 vector = new Vector3(StartLocalX, SecondStartLocalY + (OffsetY * (count - 1)), -2f);
 			int index = this.m_historyRetList.Count - 1;
 			// Each item takes the place of the one added after it; index 0 is the oldest and moves
 			// to the bottom slot.
@@ -53,12 +53,12 @@ public class FpHistoryResultPanel
 		// With eight items the oldest is dropped, so after adding there are still eight.
 		if (count >= 8)
 		{
-			GameObject obj3 = this.m_historyRetList[0];
-			UnityEngine.Object.Destroy(obj3);
+			GameObject oldest = this.m_historyRetList[0];
+			UnityEngine.Object.Destroy(oldest);
 			this.m_historyRetList.RemoveAt(0);
 		}
 		UIAtlas atlas = SpriteAtlasManager.instance.getAtlas(200);
-		GameObject panel = NGUIComponentFactory.createPanel(this.m_retPanel, "retItemPanel", new Vector3(28.07965f, 258.6879f, -2f), false);
+		GameObject panel = NGUIComponentFactory.createPanel(this.m_retPanel, "retItemPanel", new Vector3(StartLocalX, FirstStartLocalY, -2f), false);
 		switch (((FpGameRetData.FpResult_E)ForestPartyManager.instance.m_data.gameRetData.ResultType))
 		{
 			case FpGameRetData.FpResult_E.Normal:
