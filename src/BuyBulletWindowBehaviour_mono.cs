@@ -76,13 +76,13 @@ public class BuyBulletWindowBehaviour_mono : WindowBaseBehaviour_mono
         // 10 leaves the label empty.
         switch (m_gameStatistic.cellScore)
         {
-            case 10000:
+            case (int)CellScore_E.ThirtyRMB:
                 tmpStr = "10 元购K秀赠 100 万金币 \n 即可购 100 代币,畅玩推金币！";
                 break;
-            case 2000:
+            case (int)CellScore_E.SixRMB:
                 tmpStr = "5 元购K秀赠 50 万金币 \n 即可购 200 代币,畅玩推金币！";
                 break;
-            case 10:
+            case (int)CellScore_E.TwoRMB:
                 tmpStr = string.Format("当前可购买代币数量为{0}枚,每日刷新。\n 2000倍以上房间可无限畅玩！", (m_gameStatistic.NotiveBulletMax - m_gameStatistic.CurNotiveBullet));
                 break;
         }
@@ -139,7 +139,7 @@ public class BuyBulletWindowBehaviour_mono : WindowBaseBehaviour_mono
             // Only the cellScore 10 room is capped. Two checks apply in order: tokens held plus
             // the pack must not exceed NotiveBulletMax, and then the remaining daily allowance
             // must cover the pack.
-            if (m_gameStatistic.cellScore == 10)
+            if (m_gameStatistic.cellScore == (int)CellScore_E.TwoRMB)
             {
                 if (tmpPlayer.bulletLeft + amount > m_gameStatistic.NotiveBulletMax)
                 {
@@ -379,7 +379,7 @@ public class BuyBulletWindowBehaviour_mono : WindowBaseBehaviour_mono
             // In the cellScore 10 room, packs that are affordable are re-checked against the daily
             // allowance and the holding cap, and may be disabled again. This means the first
             // pass's result is overridden only when gold suffices.
-            if (m_gameStatistic.cellScore == 10)
+            if (m_gameStatistic.cellScore == (int)CellScore_E.TwoRMB)
             {
                 if (500 * m_gameStatistic.cellScore * 1.02f <= playerInfo.userData.lGoldCoin)
                 {
@@ -453,7 +453,7 @@ public class BuyBulletWindowBehaviour_mono : WindowBaseBehaviour_mono
 
         // Refreshes the daily allowance text each time the window is shown, since CurNotiveBullet
         // changes after each purchase.
-        if (m_gameStatistic.cellScore == 10)
+        if (m_gameStatistic.cellScore == (int)CellScore_E.TwoRMB)
         {
             m_infoLab.text = string.Format("当前可购买代币数量为{0}枚,每日刷新。\n 2000倍以上房间可无限畅玩！", (m_gameStatistic.NotiveBulletMax - m_gameStatistic.CurNotiveBullet));
         }

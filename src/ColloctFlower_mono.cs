@@ -287,15 +287,15 @@ public class ColloctFlower_mono : WindowBaseBehaviour_mono, IGameInfoSubscriber
             case GameInfoChangeTypeCode.InitSceneRecieved:
                 switch (GameStatics.instance.cellScore)
                 {
-                    case 10000:
+                    case (int)CellScore_E.ThirtyRMB:
                         m_roomScore = RoomScore.TenThousand_Room;
                         break;
 
-                    case 2000:
+                    case (int)CellScore_E.SixRMB:
                         m_roomScore = RoomScore.TwoThousand_Room;
                         break;
 
-                    case 10:
+                    case (int)CellScore_E.TwoRMB:
                         m_roomScore = RoomScore.Ten_Room;
                         break;
 

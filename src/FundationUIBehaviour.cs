@@ -167,7 +167,7 @@ public class FundationUIBehaviour : GameBehaviour, IGameInfoSubscriber
 					// The forest party invite needs level 4 or above, a cell score of at least
 					// 2000, the party enabled and an account that is not verified. mInviteFpGame
 					// is cleared afterwards, so the invite shows once.
-					if(temp >= 4 && TipsConfig.instance.mInviteFpGame && m_gameStatistic.cellScore >= 2000 && ForestPartyManager.instance.m_data.isEnable&&!InfoPlayer.isVerifyAccount)
+					if(temp >= 4 && TipsConfig.instance.mInviteFpGame && m_gameStatistic.cellScore >= (int)CellScore_E.SixRMB && ForestPartyManager.instance.m_data.isEnable&&!InfoPlayer.isVerifyAccount)
 					{
 						MiscGUITips.instance.ShowFpInviteLetter();
 						TipsConfig.instance.mInviteFpGame = false;

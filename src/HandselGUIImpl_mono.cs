@@ -125,7 +125,7 @@ public class HandselAnimalGUI
             createLightAni(panel, resourceId);
         }
         // The last three slots (9–11) are dimmed with the same grey used for non-current slots.
-        if (GameStatics.instance.cellScore == 10)
+        if (GameStatics.instance.cellScore == (int)CellScore_E.TwoRMB)
         {
             //将积分10的最后三个面板涂黑不显示
             setAnimalPanelColor(GameObject.Find("animalPanel11"), new Color(0.3f, 0.3f, 0.3f, 1.0f));
@@ -624,7 +624,7 @@ public class HandselGUIImpl_mono : MonoBehaviour
         // The lights blink at 6 fps during the spin. Under cellScore 10, the three dimmed slots
         // are frozen again after this.
         m_handselAniGUI.SetLightAniFps(6);
-        if (GameStatics.instance.cellScore == 10)
+        if (GameStatics.instance.cellScore == (int)CellScore_E.TwoRMB)
         {
             m_handselAniGUI.SetLightAniFpsZeroByCellScore10();
         }
@@ -769,7 +769,7 @@ public class ShowHandselResult
         AudioManager.instance.PlayAudio("r3rdlc.wav");//播放转轮盘的音乐
         //-----------------    
 
-        if (GameStatics.instance.cellScore == 10)
+        if (GameStatics.instance.cellScore == (int)CellScore_E.TwoRMB)
         {
             GameObject cellScore10 = NGUIComponentFactory.createLabel(m_centerPanel, "CellScore10Lab", GlobalFont.font, new Vector3(0, -172.6316f, 0),
                                                       0, UIWidget.Pivot.Center, 20, 0xFFFFFF00, UILabel.Effect.None,

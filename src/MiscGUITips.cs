@@ -261,7 +261,7 @@ public class MiscGUITips : MonoBehaviour, IResourceLoadSubscriber
         Destroy(obj);
 
         //显示关卡权限等级解锁窗口
-        if (GameStatics.instance.cellScore == 10)
+        if (GameStatics.instance.cellScore == (int)CellScore_E.TwoRMB)
         {
             PlayerInfo player = GameStatics.instance.getLocalPlayer();
             if (null != player)

@@ -83,7 +83,7 @@ public class OtherSmallGameDropHint : Ihint
         StartCoroutine("WaitToStart");
         // The inner-ring text is shown only when cellScore is exactly 10 and the bg sprite is
         // get_inside.
-        if (GameStatics.instance.cellScore == 10)
+        if (GameStatics.instance.cellScore == (int)CellScore_E.TwoRMB)
         {
             StartCoroutine("WaitToShowInsideTxt");
         }

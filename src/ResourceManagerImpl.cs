@@ -39,7 +39,7 @@ public class ResourceManagerImpl : ResourceManagerBase {
 		}
 		// A cell score of 10000, or standalone mode, uses the unsuffixed prefab. For example, a
 		// score of 500 gives pfPullpar500.bundle.
-		if(GameStatics.instance.cellScore != 10000 && !Com.isStandaloneEnabled) {
+		if(GameStatics.instance.cellScore != (int)CellScore_E.ThirtyRMB && !Com.isStandaloneEnabled) {
 			path += GameStatics.instance.cellScore.ToString();
 		}
 

@@ -98,11 +98,11 @@ public class WeiboShare_mono : WindowBaseBehaviour_mono, IGameInfoSubscriber
     /// </summary>
     public GameObject createWeiboEntry(GameObject parent,Vector3 pos,Vector3 scale)
     {
-        if (GameStatics.instance.cellScore == 10000)
+        if (GameStatics.instance.cellScore == (int)CellScore_E.ThirtyRMB)
         {
             return null;
         }
-        GameObject weiboBtn = NGUIComponentFactory.createImageButton(parent, "weiboBtn", SpriteAtlasManager.instance.getAtlas(238),
+        GameObject weiboBtn = NGUIComponentFactory.createImageButton(parent, "weiboBtn", SpriteAtlasManager.instance.getAtlas((int)ATLAS_ID.AID_WEIBO_SHARE1),
             "weiboBtn2", "weiboBtn1", "weiboBtn3", scale, pos);
         ButtonBaseBehaviour_mono btnBehaviour = weiboBtn.AddComponent<ButtonBaseBehaviour_mono>();
 
