@@ -470,7 +470,7 @@ public class MiscGUITips : MonoBehaviour, IResourceLoadSubscriber
         NGUIComponentFactory.createSprite<UISprite>(m_exitGamePanel, "tipsTitle", foundationUIAtlas, "tips", new Vector3(0.0f, 70.0659f, 0.0f),
             UIWidget.Pivot.Center, true);
         GameObject quitTipsLab = NGUIComponentFactory.createLabel(m_exitGamePanel, "quitTips", GlobalFont.font, new Vector3(0, 21.15199f, -1f), 0,
-        UIWidget.Pivot.Center, 22, 0xffffff00, UILabel.Effect.None, (uint)0xff484848, true);
+        UIWidget.Pivot.Center, 22, 0xffffff00, UILabel.Effect.None, 0xff484848, true);
         UILabel quitTipsUiLab = quitTipsLab.GetComponent<UILabel>();
         quitTipsUiLab.text = I18NReposite.instance.getResString(97);
 
@@ -622,7 +622,7 @@ public class MiscGUITips : MonoBehaviour, IResourceLoadSubscriber
             NGUIComponentFactory.createSprite<UISprite>(m_buyCoinTipsPanel, "tipsTitle", foundationUIAtlas, "tips", new Vector3(0.0f, 70.0659f, 0.0f),
                 UIWidget.Pivot.Center, true);
             GameObject buyCoinTipsLab = NGUIComponentFactory.createLabel(m_buyCoinTipsPanel, "buyCoinTips", GlobalFont.font, new Vector3(0, 21.15199f, -1f), 0,
-            UIWidget.Pivot.Center, 22, 0xffffff00, UILabel.Effect.None, (uint)0xff484848, true);
+            UIWidget.Pivot.Center, 22, 0xffffff00, UILabel.Effect.None, 0xff484848, true);
             UILabel buyCoinTipsUiLab = buyCoinTipsLab.GetComponent<UILabel>();
             buyCoinTipsUiLab.text = I18NReposite.instance.getResString(96);
 
@@ -1115,7 +1115,7 @@ public class MiscGUITips : MonoBehaviour, IResourceLoadSubscriber
         NGUIComponentFactory.createSprite<UISprite>(m_curEventTips, "tips", foundationUIAtlas, "tips",
                   new Vector3(57, 26, 1), new Vector3(0.0000f, 71.96777f, -1.00f), UIWidget.Pivot.Center, false);
         GameObject eventTipsLab = NGUIComponentFactory.createLabel(m_curEventTips, "text", GlobalFont.font, new Vector3(0, 0, -1f), 0,
-        UIWidget.Pivot.Center, 22, 0xffffff00, UILabel.Effect.None, (uint)0xff484848, true);
+        UIWidget.Pivot.Center, 22, 0xffffff00, UILabel.Effect.None, 0xff484848, true);
         UILabel eventTipsUiLab = eventTipsLab.GetComponent<UILabel>();
         eventTipsUiLab.text = I18NReposite.instance.getResString(90);
 

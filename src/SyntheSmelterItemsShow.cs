@@ -508,10 +508,10 @@ public class SyntheSmelterItemsShow
 
 
             // The count colour depends on whether the owned amount covers the required amount.
-            UInt32 numColor = (UInt32)(this.getNumByElementId((ClientItem_E)elements[i].Id) >= elements[i].Count ? 0xff00aa00 : 0xffffff00);
+            UInt32 numColor = this.getNumByElementId((ClientItem_E)elements[i].Id) >= elements[i].Count ? 0xff00aa00 : 0xffffff00;
             UILabel numLabel = NGUIComponentFactory.createLabel(panel, "num", GlobalFont.font, new Vector3(0, -35f, 0), 
-                                                 0, UIWidget.Pivot.Center, 16, (UInt32)numColor, 
-                                                 UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                 0, UIWidget.Pivot.Center, 16, numColor, 
+                                                 UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
 
             numLabel.text = this.getNumByElementId((ClientItem_E)elements[i].Id).ToString() + "/" + elements[i].Count.ToString();
         }
@@ -526,14 +526,14 @@ public class SyntheSmelterItemsShow
             if (item.FormulaId == 804)
             {
                 UILabel timeUp = NGUIComponentFactory.createLabel(m_curItemPanel, "timeUp", GlobalFont.font, new Vector3(0, 96.59994f, -2f), 
-                                                                  0, UIWidget.Pivot.Center, 22, (UInt32)0xffffffff, 
-                                                                    UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                                  0, UIWidget.Pivot.Center, 22, 0xffffffff, 
+                                                                    UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
                 
                 timeUp.text = I18NReposite.instance.getResString(86u);
                 
                 UILabel numLabel = NGUIComponentFactory.createLabel(m_curItemPanel, "batFish", GlobalFont.font, new Vector3(0, -57.84003f, -2f), 
-                                                 0, UIWidget.Pivot.Center, 22, (UInt32)0xffffffff, 
-                                                 UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                 0, UIWidget.Pivot.Center, 22, 0xffffffff, 
+                                                 UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
                 
                 numLabel.text = string.Format("{0}{1}", stringTemp, player.CurSyntheElementsData.sharkNum);
 
@@ -547,14 +547,14 @@ public class SyntheSmelterItemsShow
             else if (item.FormulaId == 805)
             {
                 UILabel timeUp = NGUIComponentFactory.createLabel(m_curItemPanel, "timeUp", GlobalFont.font, new Vector3(0, 96.59994f, -2f), 
-                                                                  0, UIWidget.Pivot.Center, 22, (UInt32)0xffffffff, 
-                                                                    UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                                  0, UIWidget.Pivot.Center, 22, 0xffffffff, 
+                                                                    UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
                 
                 timeUp.text = I18NReposite.instance.getResString(87u);
 
                 UILabel numLabel = NGUIComponentFactory.createLabel(m_curItemPanel, "sharkLab",  GlobalFont.font, new Vector3(0, -57.84003f, -2f), 
-                                                     0, UIWidget.Pivot.Center, 22, (UInt32)0xffffffff, 
-                                                     UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                     0, UIWidget.Pivot.Center, 22, 0xffffffff, 
+                                                     UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
 
                 numLabel.text = string.Format("{0}{1}", stringTemp, player.CurSyntheElementsData.lanternFishNum);
 
@@ -566,14 +566,14 @@ public class SyntheSmelterItemsShow
             else if (item.FormulaId == 806)
             {
                 UILabel timeUp = NGUIComponentFactory.createLabel(m_curItemPanel, "timeUp", GlobalFont.font, new Vector3(0, 96.59994f, -2f), 
-                                                                  0, UIWidget.Pivot.Center, 22, (UInt32)0xffffffff, 
-                                                                    UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                                  0, UIWidget.Pivot.Center, 22, 0xffffffff, 
+                                                                    UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
                 
                 timeUp.text = I18NReposite.instance.getResString(88u);
 
                 UILabel numLabel = NGUIComponentFactory.createLabel(m_curItemPanel, "laternFishLab",  GlobalFont.font, new Vector3(0, -57.84003f, -2f), 
-                                                 0, UIWidget.Pivot.Center, 22, (UInt32)0xffffffff, 
-                                                 UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>();
+                                                 0, UIWidget.Pivot.Center, 22, 0xffffffff, 
+                                                 UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>();
 
                 numLabel.text = string.Format("{0}{1}", stringTemp, player.CurSyntheElementsData.batFishNum);
 

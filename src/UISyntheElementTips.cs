@@ -76,14 +76,14 @@ public class UISyntheElementTips
 					break;
 			}
 			
-			NGUIComponentFactory.createLabel(goTip, "title", GlobalFont.font, new Vector3(66, -50, -30), 0, UIWidget.Pivot.Center, 30, (UInt32)4290814310, 
-			                                 UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>().text = titleStr;
+			NGUIComponentFactory.createLabel(goTip, "title", GlobalFont.font, new Vector3(66, -50, -30), 0, UIWidget.Pivot.Center, 30, 4290814310u, 
+			                                 UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>().text = titleStr;
 
-			NGUIComponentFactory.createLabel(goTip, "canSynthe", GlobalFont.font, new Vector3(-23f, -105, -30), 0, UIWidget.Pivot.Left, 20, (UInt32)0xffffffff, 
-			                                 UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>().text = canSyntheStr;
+			NGUIComponentFactory.createLabel(goTip, "canSynthe", GlobalFont.font, new Vector3(-23f, -105, -30), 0, UIWidget.Pivot.Left, 20, 0xffffffff, 
+			                                 UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>().text = canSyntheStr;
 			
-			NGUIComponentFactory.createLabel(goTip, "howToGet", GlobalFont.font, new Vector3(-23f, -167, -30), 0, UIWidget.Pivot.Left, 20, (UInt32)0xffffffff, 
-			                                 UILabel.Effect.None, (uint)4282927176, true).GetComponent<UILabel>().text = howToGetStr;
+			NGUIComponentFactory.createLabel(goTip, "howToGet", GlobalFont.font, new Vector3(-23f, -167, -30), 0, UIWidget.Pivot.Left, 20, 0xffffffff, 
+			                                 UILabel.Effect.None, 4282927176u, true).GetComponent<UILabel>().text = howToGetStr;
 
 			m_tipCacheMap.Add(sprite, goTip);
 		}
