@@ -186,7 +186,7 @@ public class DropItem
 		}
 	}
 
-	// Only kinds that the hint manager has a hint for are sent: for any other it would wait for a hint that never ends.
+	// Only kinds that the hint manager has a hint for are sent.
 	private void playHint(SmallGameHintMgr hints, float time, int num)
 	{
 		if (hints != null)

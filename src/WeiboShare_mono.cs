@@ -49,8 +49,8 @@ public class WeiboShare_mono : WindowBaseBehaviour_mono, IGameInfoSubscriber
                         {
                             return;
                         }
-                        // This replaces the click handler set inside createWeiboEntry, so this
-                        // entry sets Weibo.instance.type to 2 and does not call toggle().
+                        // clickHander adds this to the handler set inside createWeiboEntry, so
+                        // this entry opens the panel and then sets Weibo.instance.type to 2.
                         weiboEntry.GetComponent<ButtonBaseBehaviour_mono>().clickHander
                             = delegate(GameObject target)
                             {
