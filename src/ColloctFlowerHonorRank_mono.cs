@@ -239,9 +239,6 @@ public class ColloctFlowerHonorRank_mono : WindowBaseBehaviour_mono
                 m_perCelForRow = m_jsonData["ScratchCardDetail"][0].Count + 1;
             for (int i = 0; i < m_jsonData["ScratchCardDetail"].Count; i++)
             {
-                List<string> list = new List<string>();
-                list.Clear();
-
                 // Empty entries are skipped; their index i is still used for the rank, while the
                 // keys stay consecutive for apperHistory.
                 if (m_jsonData["ScratchCardDetail"][i].Count > 0)

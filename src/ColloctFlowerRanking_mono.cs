@@ -229,8 +229,6 @@ public class ColloctFlowerRanking_mono : WindowBaseBehaviour_mono
             m_perCelForRow = m_jsonData["ScratchCardDetail"][0].Count + 1;
             for (int i = 0; i < m_jsonData["ScratchCardDetail"].Count; i++)
             {
-                List<string> val = new List<string>();
-                val.Clear();
                 // Empty rows are skipped; i still gives the rank, while the keys stay consecutive
                 // for apperHistory.
                 if (m_jsonData["ScratchCardDetail"][i].Count > 0)

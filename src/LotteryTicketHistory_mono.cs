@@ -271,9 +271,6 @@ public class LotteryTicketHistory_mono : WindowBaseBehaviour_mono
         {
             for (int i = 0; i < m_jsonData["ScratchCardDetail"].Count; i++)
             {
-                List<string> strTemp = new List<string>();
-                strTemp.Clear();
-
                 // Each entry is read by position as time, name, prize name, amount and an optional
                 // item ID. Any entry with one to three fields throws on the missing index.
                 if (m_jsonData["ScratchCardDetail"][i].Count > 0)
