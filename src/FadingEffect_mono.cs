@@ -130,8 +130,6 @@ public class FadingEffect_mono : MonoBehaviour {
 				m_tweenAlphaFadingOut.method = UITweener.Method.EaseInOut;
 				m_tweenAlphaFadingOut.from = 1f;
 				m_tweenAlphaFadingOut.to = 0;
-				m_tweenAlphaFadingOut.eventReceiver = gameObject;
-				m_tweenAlphaFadingOut.callWhenFinished = "__fadingCompleteHandler";
 				m_tweenAlphaFadingOut.enabled = false;
 			}
 			m_tweenAlphaFadingOut.eventReceiver = gameObject;
@@ -153,8 +151,6 @@ public class FadingEffect_mono : MonoBehaviour {
 				m_tweenScaleFadingOut.from = new Vector3(1,1,1);
 				m_tweenScaleFadingOut.to = new Vector3(3,3,1);
 				m_tweenScaleFadingOut.method = UITweener.Method.BounceOut;
-				m_tweenScaleFadingOut.eventReceiver = gameObject;
-				m_tweenScaleFadingOut.callWhenFinished = "__fadingCompleteHandler";
 				m_tweenScaleFadingOut.enabled = false;
 			}
 			m_tweenScaleFadingOut.eventReceiver = gameObject;
