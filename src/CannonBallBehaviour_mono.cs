@@ -77,7 +77,7 @@ public class CannonBallBehaviour_mono : GameBehaviour
     /// <summary>
     /// Splits the hit across the struck monster and its two neighbouring slots: 5/3/2 with both
     /// neighbours, 6/4 with one, and the full 10 when alone. Example: slot 12 spreads to slots 0
-    /// and 11, and slot 1 spreads to 2 and 12.
+    /// and 11, and slot 0 spreads to 1 and 12.
     /// </summary>
     private void shareHited(GameObject obj)
     {
@@ -95,7 +95,7 @@ public class CannonBallBehaviour_mono : GameBehaviour
             mook_2 = mook_2 > 12 ? 0 : mook_2;
 
             int mook_3 = mook.Slot - 1;
-            mook_3 = mook_3 < 1 ? 12 : mook_3;
+            mook_3 = mook_3 < 0 ? 12 : mook_3;
 
             MonsterBaseBehaviour_mono mon1 = GameKernalObjects.s_zombieRoulette.GetMonsterBySlot(mook_2);
             MonsterBaseBehaviour_mono mon2 = GameKernalObjects.s_zombieRoulette.GetMonsterBySlot(mook_3);

@@ -230,11 +230,11 @@ public class ColloctFlower_mono : WindowBaseBehaviour_mono, IGameInfoSubscriber
         m_topPlane.SetActive(false);
     }
 
-    protected override void onWindowShowAfter(ObjectFading fading)
+    protected override void onWindowHideAfter(ObjectFading fading)
     {
-        base.onWindowShowAfter(fading);
+        base.onWindowHideAfter(fading);
 
-        // The hide-after callbacks are invoked when the window has finished showing.
+        // The hide-after callbacks are invoked when the window has finished hiding.
         if (null != m_wndHideAfter)
         {
             m_wndHideAfter();

@@ -77,11 +77,12 @@ public class Cornucopia_SyntheSmelter : GameBehaviour
 
     /// <summary>
     /// The result panel is destroyed here without going through its confirm handler, so the
-    /// synthesize button is re-enabled explicitly. Otherwise it would stay disabled from the last
-    /// request.
+    /// synthesize button is re-enabled and the result flags cleared explicitly. Otherwise the
+    /// button would stay disabled from the last request and the category buttons blocked.
     /// </summary>
     public void onHide()
     {
+        s_isShowSyntheRet = false;
         s_isWaitSyntheRet = false;
         if (m_resultPanel != null)
         {

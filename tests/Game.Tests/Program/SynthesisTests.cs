@@ -59,4 +59,17 @@ public class SynthesisTests
 			Assert.DoesNotContain("collider=off", GameRun.Line(dump, "/CornucopiaWindow/syntheBtn"));
 		}
 	}
+
+	[Fact]
+	public void ClosingTheScreenOverTheSuccessLeavesTheCategoriesWorking()
+	{
+		using (GameRun game = new GameRun())
+		{
+			game.Boot();
+			game.Do("click Image Button (compose)", "frames 10", "send 1 2 u16:100 u16:1027 i32:0 i32:0 i32:0 i32:0 i32:12 i32:0 i32:0", "frames 5",
+				"click syntheBtn", "frames 5", "send 1 2 u16:100 u16:1101 i32:401", "frames 30");
+			string dump = game.Do("click CornucopiaWindow/btnClose", "frames 30", "click Image Button (compose)", "frames 30", "click diamondSyntheBtn", "frames 10");
+			Assert.Contains("/categoryPanel/itemPanel/红钻石/红钻石 sprite=synthe411", dump);
+		}
+	}
 }
